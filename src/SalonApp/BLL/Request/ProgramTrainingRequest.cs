@@ -1,0 +1,7 @@
+namespace GallaNix.Bll.Request
+{
+    public class ProgramTrainingRequest
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GallaNix.Bll.Request
+{
+    public class ServiceRequest
+    {
+        public int MemberId { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GallaNix.Bll.Request
+{
+    public class UserRequest
+    {
+        public int UserId { get; set; }
+    }
+}

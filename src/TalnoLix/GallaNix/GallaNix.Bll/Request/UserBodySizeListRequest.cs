@@ -1,0 +1,9 @@
+namespace GallaNix.Bll.Request
+{
+    public class UserBodySizeListRequest
+    {
+        public int UserId { get; set; }
+        public int UserBodySizeId { get; set; }
+    }
+
+}

@@ -1,0 +1,7 @@
+namespace GallaNix.Bll.Request
+{
+    public class UserVideoListRequest
+    {
+        public int UserId { get; set; }
+    }
+}

@@ -1,0 +1,64 @@
+using Microsoft.Maui.Graphics;
+using GallaNix.BLL.Entity;
+using GallaNix.BLL.Service;
+using GallaNix.BLL.Helper;
+using GallaNix.Bll.Request;
+using GallaNix.Bll.Dto;
+using GallaNix.BLL.Request;
+using GallaNix.BLL.Response;
+using GallaNix.BLL.Dto;
+
+namespace GallaNix.Views;
+
+public partial class KisiselAntrenmanView : ContentPage
+{
+    public KisiselAntrenmanView()
+    {
+        InitializeComponent();
+
+        GetUserVideoList();
+
+    }
+
+    private async void geri_Clicked(object sender, EventArgs e)
+    {
+        await Navigation.PopModalAsync();
+
+    }
+
+    public void GetUserVideoList()
+    {
+        var request = new UserVideoListRequest
+        {
+            UserId = User.Id,
+        };
+
+        var response = ServiceManager.GetUserVideoList(request, Token.TokenResponse);
+
+        if (response.UserVideoList.Count > 0)
+        {
+            lvUserVideoList.BindingContext = response.UserVideoList;
+            lblMessage.IsVisible = false;
+            slHeader.IsVisible = true;
+        }
+        else
+        {
+            lblMessage.IsVisible = true;
+            slHeader.IsVisible = false;
+            lblMessage.Text = "Kişisel antrenman programı bulunmamaktadır.";
+        }
+
+
+    }
+
+    private async void lvUserVideoList_ItemTapped(object sender, ItemTappedEventArgs e)
+    {
+        UserVideoDto selectedEgitmen= e.Item as UserVideoDto;
+
+        if(!string.IsNullOrEmpty(selectedEgitmen.Url))
+        {
+        await Navigation.PushAsync(new VideoPlayerView(selectedEgitmen.Url));
+        }
+
+    }
+}
