@@ -4,9 +4,7 @@ using GallaNix.BLL.Service;
 using GallaNix.BLL.Helper;
 using GallaNix.Bll.Request;
 using GallaNix.Bll.Dto;
-using GallaNix.BLL.Request;
 using GallaNix.BLL.Response;
-using GallaNix.BLL.Dto;
 
 namespace GallaNix.Views;
 

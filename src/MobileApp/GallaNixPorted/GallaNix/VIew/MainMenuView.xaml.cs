@@ -84,6 +84,7 @@ public partial class MainMenuView : ContentPage
 		if (result == true)
 		{
 			Preferences.Set("user_password", "");
+			SecureStorage.Default.Remove("user_password");
 
 			await Navigation.PushAsync(new LoginView());
 		}

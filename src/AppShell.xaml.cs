@@ -1,0 +1,9 @@
+namespace GallaNix;
+
+public partial class AppShell : Shell
+{
+    public AppShell()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,276 @@
+// Stand-in for Microsoft.Maui.Controls' element tree: Element, VisualElement, View, layouts and the value types they use.
+using System.Collections.ObjectModel;
+using Microsoft.Maui.Graphics;
+using Microsoft.Maui.Layouts;
+
+namespace Microsoft.Maui
+{
+    public interface IVisualTreeElement
+    {
+        IReadOnlyList<IVisualTreeElement> GetVisualChildren();
+        IVisualTreeElement? GetVisualParent();
+    }
+
+    public enum TextAlignment { Start, Center, End, Justify }
+    public enum LineBreakMode { NoWrap, WordWrap, CharacterWrap, HeadTruncation, TailTruncation, MiddleTruncation }
+    public enum Aspect { AspectFit, AspectFill, Fill, Center }
+    public enum FlyoutBehavior { Disabled, Flyout, Locked }
+    public enum GridUnitType { Absolute, Star, Auto }
+
+    public readonly record struct Thickness(double Left, double Top, double Right, double Bottom)
+    {
+        public Thickness(double uniformSize) : this(uniformSize, uniformSize, uniformSize, uniformSize) { }
+        public Thickness(double horizontalSize, double verticalSize) : this(horizontalSize, verticalSize, horizontalSize, verticalSize) { }
+        public static implicit operator Thickness(double uniformSize) => new(uniformSize);
+    }
+
+    public readonly record struct CornerRadius(double TopLeft, double TopRight, double BottomLeft, double BottomRight)
+    {
+        public CornerRadius(double uniformRadius) : this(uniformRadius, uniformRadius, uniformRadius, uniformRadius) { }
+    }
+
+    public readonly record struct GridLength(double Value, GridUnitType GridUnitType)
+    {
+        public GridLength(double value) : this(value, GridUnitType.Absolute) { }
+        public static readonly GridLength Auto = new(1, GridUnitType.Auto);
+        public static readonly GridLength Star = new(1, GridUnitType.Star);
+        public bool IsAuto => GridUnitType == GridUnitType.Auto;
+        public bool IsStar => GridUnitType == GridUnitType.Star;
+        public bool IsAbsolute => GridUnitType == GridUnitType.Absolute;
+        public static implicit operator GridLength(double absoluteValue) => new(absoluteValue);
+    }
+}
+
+namespace Microsoft.Maui.Layouts
+{
+    [Flags]
+    public enum AbsoluteLayoutFlags
+    {
+        None = 0, XProportional = 1, YProportional = 2, WidthProportional = 4, HeightProportional = 8,
+        PositionProportional = 3, SizeProportional = 12, All = 15
+    }
+}
+
+namespace Microsoft.Maui.Controls
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ContentPropertyAttribute(string name) : Attribute
+    {
+        public string Name { get; } = name;
+    }
+
+    /// <summary>A node of the tree: its parent gives it the BindingContext unless it has its own; x:Names are looked up in the nearest name scope above.</summary>
+    public class Element : BindableObject, IVisualTreeElement
+    {
+        Element? parent;
+        internal Dictionary<string, object>? NameScope;
+
+        public Element? Parent
+        {
+            get => parent;
+            set
+            {
+                if (parent == value) return;
+                parent = value;
+                SetInheritedBindingContext(value?.BindingContext);
+            }
+        }
+
+        /// <summary>What is drawn under this element.</summary>
+        internal virtual IEnumerable<Element> VisualChildren => [];
+
+        /// <summary>What inherits this element's BindingContext.</summary>
+        internal virtual IEnumerable<Element> LogicalChildren => VisualChildren;
+
+        public object? FindByName(string name)
+        {
+            for (var e = this; e != null; e = e.parent)
+                if (e.NameScope != null) return e.NameScope.GetValueOrDefault(name);
+            return null;
+        }
+
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+            foreach (var child in LogicalChildren.ToList()) child.SetInheritedBindingContext(BindingContext);
+        }
+
+        IReadOnlyList<IVisualTreeElement> IVisualTreeElement.GetVisualChildren() => VisualChildren.ToList<IVisualTreeElement>();
+        IVisualTreeElement? IVisualTreeElement.GetVisualParent() => Parent;
+    }
+
+    public static class NameScopeExtensions
+    {
+        public static T FindByName<T>(this Element element, string name) => (T)element.FindByName(name)!;
+    }
+
+    /// <summary>A collection that tells its owner what is added and removed (children get their Parent, triggers their target).</summary>
+    sealed class OwnedCollection<T>(Action<T> added, Action<T> removed) : Collection<T>
+    {
+        public OwnedCollection(Element owner) : this(i => ((Element)(object)i!).Parent = owner, i => ((Element)(object)i!).Parent = null) { }
+
+        protected override void InsertItem(int index, T item) { base.InsertItem(index, item); added(item); }
+        protected override void SetItem(int index, T item) { removed(this[index]); base.SetItem(index, item); added(item); }
+        protected override void RemoveItem(int index) { var item = this[index]; base.RemoveItem(index); removed(item); }
+        protected override void ClearItems() { var items = this.ToList(); base.ClearItems(); items.ForEach(removed); }
+    }
+
+    public abstract class Brush { }
+
+    public sealed class SolidColorBrush(Color color) : Brush
+    {
+        public Color Color { get; } = color;
+    }
+
+    public abstract class Behavior : BindableObject { }
+
+    public class VisualElement : Element
+    {
+        ResourceDictionary? resources;
+
+        public VisualElement()
+        {
+            Triggers = new OwnedCollection<TriggerBase>(t => t.Attach(this), t => t.Detach(this));
+        }
+
+        public static readonly BindableProperty IsVisibleProperty = BindableProperty.Of<VisualElement, bool>(nameof(IsVisible), true);
+        public static readonly BindableProperty IsEnabledProperty = BindableProperty.Of<VisualElement, bool>(nameof(IsEnabled), true);
+        public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Of<VisualElement, Color>(nameof(BackgroundColor));
+
+        public bool IsVisible { get => (bool)GetValue(IsVisibleProperty)!; set => SetValue(IsVisibleProperty, value); }
+        public bool IsEnabled { get => (bool)GetValue(IsEnabledProperty)!; set => SetValue(IsEnabledProperty, value); }
+        public Color? BackgroundColor { get => (Color?)GetValue(BackgroundColorProperty); set => SetValue(BackgroundColorProperty, value); }
+        public Brush? Background { get; set; }
+        public double Opacity { get; set; } = 1;
+        public double HeightRequest { get; set; } = -1;
+        public double WidthRequest { get; set; } = -1;
+        public IList<TriggerBase> Triggers { get; }
+        public IList<Behavior> Behaviors { get; } = new List<Behavior>();
+        public ResourceDictionary Resources { get => resources ??= new(); set => resources = value; }
+    }
+
+    public enum LayoutAlignment { Start, Center, End, Fill }
+
+    public readonly record struct LayoutOptions(LayoutAlignment Alignment, bool Expands)
+    {
+        public static readonly LayoutOptions Start = new(LayoutAlignment.Start, false);
+        public static readonly LayoutOptions Center = new(LayoutAlignment.Center, false);
+        public static readonly LayoutOptions End = new(LayoutAlignment.End, false);
+        public static readonly LayoutOptions Fill = new(LayoutAlignment.Fill, false);
+        public static readonly LayoutOptions StartAndExpand = new(LayoutAlignment.Start, true);
+        public static readonly LayoutOptions CenterAndExpand = new(LayoutAlignment.Center, true);
+        public static readonly LayoutOptions EndAndExpand = new(LayoutAlignment.End, true);
+        public static readonly LayoutOptions FillAndExpand = new(LayoutAlignment.Fill, true);
+    }
+
+    public class View : VisualElement
+    {
+        public View() => GestureRecognizers = new OwnedCollection<GestureRecognizer>(this);
+
+        public Thickness Margin { get; set; }
+        public LayoutOptions HorizontalOptions { get; set; } = LayoutOptions.Fill;
+        public LayoutOptions VerticalOptions { get; set; } = LayoutOptions.Fill;
+        public IList<GestureRecognizer> GestureRecognizers { get; }
+
+        internal override IEnumerable<Element> LogicalChildren => VisualChildren.Concat(GestureRecognizers);
+    }
+
+    /// <summary>Holds one Content view: ContentView, Frame, ScrollView.</summary>
+    [ContentProperty(nameof(Content))]
+    public class ContentView : View
+    {
+        View? content;
+
+        public View? Content
+        {
+            get => content;
+            set
+            {
+                if (content != null) content.Parent = null;
+                content = value;
+                if (value != null) value.Parent = this;
+            }
+        }
+
+        public Thickness Padding { get; set; }
+
+        internal override IEnumerable<Element> VisualChildren => content != null ? [content] : [];
+    }
+
+    public class Frame : ContentView
+    {
+        public Color? BorderColor { get; set; }
+        public float CornerRadius { get; set; } = -1;
+        public bool HasShadow { get; set; } = true;
+    }
+
+    public class ScrollView : ContentView { }
+
+    [ContentProperty(nameof(Children))]
+    public abstract class Layout : View
+    {
+        protected Layout() => Children = new OwnedCollection<View>(this);
+
+        public IList<View> Children { get; }
+        public Thickness Padding { get; set; }
+
+        internal override IEnumerable<Element> VisualChildren => Children;
+    }
+
+    public enum StackOrientation { Vertical, Horizontal }
+
+    public class StackLayout : Layout
+    {
+        public StackOrientation Orientation { get; set; }
+        public double Spacing { get; set; }
+    }
+
+    public class VerticalStackLayout : Layout
+    {
+        public double Spacing { get; set; }
+    }
+
+    public class RowDefinition
+    {
+        public RowDefinition() { }
+        public RowDefinition(GridLength height) => Height = height;
+        public GridLength Height { get; set; } = GridLength.Star;
+    }
+
+    public class ColumnDefinition
+    {
+        public ColumnDefinition() { }
+        public ColumnDefinition(GridLength width) => Width = width;
+        public GridLength Width { get; set; } = GridLength.Star;
+    }
+
+    public class RowDefinitionCollection(params RowDefinition[] definitions) : List<RowDefinition>(definitions);
+    public class ColumnDefinitionCollection(params ColumnDefinition[] definitions) : List<ColumnDefinition>(definitions);
+
+    public class Grid : Layout
+    {
+        public static readonly BindableProperty RowProperty = BindableProperty.Of<Grid, int>("Row");
+        public static readonly BindableProperty ColumnProperty = BindableProperty.Of<Grid, int>("Column");
+        public static readonly BindableProperty RowSpanProperty = BindableProperty.Of<Grid, int>("RowSpan", 1);
+        public static readonly BindableProperty ColumnSpanProperty = BindableProperty.Of<Grid, int>("ColumnSpan", 1);
+
+        public RowDefinitionCollection RowDefinitions { get; set; } = new();
+        public ColumnDefinitionCollection ColumnDefinitions { get; set; } = new();
+
+        public static void SetRow(BindableObject view, int value) => view.SetValue(RowProperty, value);
+        public static void SetColumn(BindableObject view, int value) => view.SetValue(ColumnProperty, value);
+        public static int GetRow(BindableObject view) => (int)view.GetValue(RowProperty)!;
+        public static int GetColumn(BindableObject view) => (int)view.GetValue(ColumnProperty)!;
+    }
+
+    public class AbsoluteLayout : Layout
+    {
+        public static readonly BindableProperty LayoutBoundsProperty = BindableProperty.Of<AbsoluteLayout, Rect>("LayoutBounds");
+        public static readonly BindableProperty LayoutFlagsProperty = BindableProperty.Of<AbsoluteLayout, AbsoluteLayoutFlags>("LayoutFlags");
+    }
+
+    public static class SemanticProperties
+    {
+        public static readonly BindableProperty HintProperty = BindableProperty.CreateAttached("Hint", typeof(string), typeof(SemanticProperties));
+    }
+}
