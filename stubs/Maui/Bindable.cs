@@ -76,21 +76,10 @@ public abstract class BindableObject : INotifyPropertyChanged
         Change(property, s => { s.Binding = null; Store(property, s, value); });
     }
 
-    public void ClearValue(BindableProperty property)
-    {
-        if (property == BindingContextProperty) bindingContextIsLocal = false;
-        Change(property, s => { s.IsSet = false; s.Value = null; });
-    }
-
     public void SetBinding(BindableProperty targetProperty, BindingBase binding)
     {
         SlotOf(targetProperty).Binding = binding;
         ApplyBinding(targetProperty, binding);
-    }
-
-    public void RemoveBinding(BindableProperty property)
-    {
-        if (slots.TryGetValue(property, out var s)) s.Binding = null;
     }
 
     protected virtual void OnBindingContextChanged()

@@ -21,7 +21,6 @@ namespace Microsoft.Maui
     {
         public Thickness(double uniformSize) : this(uniformSize, uniformSize, uniformSize, uniformSize) { }
         public Thickness(double horizontalSize, double verticalSize) : this(horizontalSize, verticalSize, horizontalSize, verticalSize) { }
-        public static implicit operator Thickness(double uniformSize) => new(uniformSize);
     }
 
     public readonly record struct CornerRadius(double TopLeft, double TopRight, double BottomLeft, double BottomRight)
@@ -34,10 +33,6 @@ namespace Microsoft.Maui
         public GridLength(double value) : this(value, GridUnitType.Absolute) { }
         public static readonly GridLength Auto = new(1, GridUnitType.Auto);
         public static readonly GridLength Star = new(1, GridUnitType.Star);
-        public bool IsAuto => GridUnitType == GridUnitType.Auto;
-        public bool IsStar => GridUnitType == GridUnitType.Star;
-        public bool IsAbsolute => GridUnitType == GridUnitType.Absolute;
-        public static implicit operator GridLength(double absoluteValue) => new(absoluteValue);
     }
 }
 
@@ -59,7 +54,8 @@ namespace Microsoft.Maui.Controls
         public string Name { get; } = name;
     }
 
-    /// <summary>A node of the tree: its parent gives it the BindingContext unless it has its own; x:Names are looked up in the nearest name scope above.</summary>
+    /// <summary>A node of the tree: its parent gives it the BindingContext unless it has its own; x:Names are looked up
+    /// in the nearest name scope above. Setting Parent raises PropertyChanged, as in MAUI.</summary>
     public class Element : BindableObject, IVisualTreeElement
     {
         Element? parent;
@@ -73,6 +69,7 @@ namespace Microsoft.Maui.Controls
                 if (parent == value) return;
                 parent = value;
                 SetInheritedBindingContext(value?.BindingContext);
+                OnPropertyChanged();
             }
         }
 
@@ -97,11 +94,6 @@ namespace Microsoft.Maui.Controls
 
         IReadOnlyList<IVisualTreeElement> IVisualTreeElement.GetVisualChildren() => VisualChildren.ToList<IVisualTreeElement>();
         IVisualTreeElement? IVisualTreeElement.GetVisualParent() => Parent;
-    }
-
-    public static class NameScopeExtensions
-    {
-        public static T FindByName<T>(this Element element, string name) => (T)element.FindByName(name)!;
     }
 
     /// <summary>A collection that tells its owner what is added and removed (children get their Parent, triggers their target).</summary>
@@ -259,8 +251,6 @@ namespace Microsoft.Maui.Controls
 
         public static void SetRow(BindableObject view, int value) => view.SetValue(RowProperty, value);
         public static void SetColumn(BindableObject view, int value) => view.SetValue(ColumnProperty, value);
-        public static int GetRow(BindableObject view) => (int)view.GetValue(RowProperty)!;
-        public static int GetColumn(BindableObject view) => (int)view.GetValue(ColumnProperty)!;
     }
 
     public class AbsoluteLayout : Layout

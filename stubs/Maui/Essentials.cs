@@ -99,7 +99,6 @@ namespace Microsoft.Maui.Storage
     public class FileResult(string fullPath)
     {
         public string FullPath { get; } = fullPath;
-        public string FileName => Path.GetFileName(FullPath);
         public Task<Stream> OpenReadAsync() => Task.FromResult<Stream>(File.OpenRead(FullPath));
     }
 

@@ -7,13 +7,12 @@ namespace Microsoft.Maui.Controls;
 /// <summary>Makes content: from XAML, from a type (new page each time) or from a function.</summary>
 public class DataTemplate
 {
-    readonly Func<object>? create;
+    readonly Func<object> create;
 
-    public DataTemplate() { }
     public DataTemplate(Func<object> loadTemplate) => create = loadTemplate;
     public DataTemplate(Type type) => create = () => Activator.CreateInstance(type)!;
 
-    public object CreateContent() => (create ?? throw new InvalidOperationException("The DataTemplate has no content."))();
+    public object CreateContent() => create();
 }
 
 public abstract class Cell : Element { }

@@ -151,7 +151,6 @@ namespace Microsoft.Maui.Controls
         public DataTemplate? ContentTemplate { get; set; }
         public object? Content { get; set; }
         public string? Route { get; set; }
-        public string? Title { get; set; }
     }
 
     /// <summary>Shows its first ShellContent's page as the root of the window's navigation stack. Pages set its attached properties.</summary>
@@ -171,7 +170,6 @@ namespace Microsoft.Maui.Controls
         public static void SetBackgroundColor(BindableObject obj, Color value) => obj.SetValue(BackgroundColorProperty, value);
         public static void SetTitleColor(BindableObject obj, Color value) => obj.SetValue(TitleColorProperty, value);
         public static void SetForegroundColor(BindableObject obj, Color value) => obj.SetValue(ForegroundColorProperty, value);
-        public static bool GetNavBarIsVisible(BindableObject obj) => (bool)obj.GetValue(NavBarIsVisibleProperty)!;
 
         internal Page CreateFirstPage()
         {
@@ -182,7 +180,6 @@ namespace Microsoft.Maui.Controls
 
     public class Window : Element
     {
-        public Window() { }
         public Window(Page page) => Page = page;
 
         public Page? Page { get; set; }

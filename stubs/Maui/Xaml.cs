@@ -79,7 +79,6 @@ namespace Microsoft.Maui.Controls
             if (type == typeof(object)) return s;
             if (parsers.TryGetValue(type, out var parse)) return parse(s);
             if (type.IsEnum) return Enum.Parse(type, s, ignoreCase: true);
-            if (type == typeof(TimeSpan)) return TimeSpan.Parse(s, CultureInfo.InvariantCulture);
             if (typeof(IConvertible).IsAssignableFrom(type)) return Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
             return Implicit(s, type) ?? throw Bad(s, type);   // ImageSource, WebViewSource
         }
