@@ -17,7 +17,7 @@ namespace CommunityToolkit.Maui
 
 namespace CommunityToolkit.Maui.Core
 {
-    public enum StatusBarStyle { Default, LightContent, DarkContent }
+    public enum StatusBarStyle { Default }
 }
 
 namespace CommunityToolkit.Maui.Behaviors

@@ -11,7 +11,6 @@ if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("MAUI_APPDATA_DIRECT
     Environment.SetEnvironmentVariable("MAUI_APPDATA_DIRECTORY",
         Path.Combine(Directory.GetCurrentDirectory(), ".device"));
 var dataDir = Environment.GetEnvironmentVariable("MAUI_APPDATA_DIRECTORY")!;
-Directory.CreateDirectory(dataDir);
 AppDomain.CurrentDomain.UnhandledException += (_, e) => Console.WriteLine($"!! the app crashed: {e.ExceptionObject}");
 
 const string Help = "commands: show, tap N, type N TEXT, pick N INDEX, date N DATE, check N, row N, back, yes, no, file [PATH], wait SECONDS, quit";
@@ -74,14 +73,13 @@ string? Act(string cmd, string arg)
     if (t.Element is VisualElement { IsEnabled: false }) return $"[{n}] is disabled";
     switch (cmd, t.Element)
     {
-        case ("row" or "tap", ListView lv) when t.List != null: lv.NotifyRowTapped(t.Index, t.Cell); break;
+        case ("row" or "tap", ListView lv) when t.Cell != null: lv.NotifyRowTapped(t.Index, t.Cell); break;
         case ("tap", Button b): b.SendClicked(); break;
         case ("tap", ImageButton ib): ib.SendClicked(); break;
         case ("tap", View v) when Screen.IsTappable(v):
             foreach (var g in v.GestureRecognizers.OfType<TapGestureRecognizer>().ToList()) g.SendTapped(v);
             break;
-        case ("type", Entry en): en.Text = rest; break;
-        case ("type", Editor ed): ed.Text = rest; break;
+        case ("type", InputView iv): iv.Text = rest; break;
         case ("pick", Picker p):
             if (!int.TryParse(rest, out var i) || i < 0 || i >= p.Items.Count) return $"pick {n} INDEX (0..{p.Items.Count - 1})";
             p.SelectedIndex = i;

@@ -7,8 +7,8 @@ using ZXing.Net.Maui.Controls;
 
 namespace GallaNix.Device;
 
-/// <summary>A numbered thing on the screen: a control, or row Index of List.</summary>
-record Target(Element Element, ListView? List = null, int Index = -1, Cell? Cell = null);
+/// <summary>A numbered thing on the screen: a control, or a list (Element) and its row Index, shown by Cell.</summary>
+record Target(Element Element, int Index = -1, Cell? Cell = null);
 
 class Screen
 {
@@ -47,8 +47,7 @@ class Screen
             case Label l: Add(texts, TextOf(l), ind); return;
             case Button b: lines.Add($"{N(b)} <{b.Text}>{(b.IsEnabled ? "" : " (disabled)")}"); return;
             case ImageButton ib: lines.Add($"{N(ib)} <{ImageName(ib.Source)}>{(ib.IsEnabled ? "" : " (disabled)")}"); return;
-            case Entry en: lines.Add($"{N(en)} entry: {Field(en.Text, en.Placeholder, en.IsPassword)}"); return;
-            case Editor ed: lines.Add($"{N(ed)} editor: {Field(ed.Text, ed.Placeholder, false)}"); return;
+            case InputView iv: lines.Add($"{N(iv)} {(iv is Editor ? "editor" : "entry")}: {Field(iv.Text, iv.Placeholder, iv is Entry { IsPassword: true })}"); return;
             case Picker p:
                 var chosen = p.SelectedIndex >= 0 && p.SelectedIndex < p.Items.Count ? p.Items[p.SelectedIndex] : "(none)";
                 lines.Add($"{N(p)} picker {p.Title}: {chosen}   choices: {string.Join(", ", p.Items.Select((s, i) => $"{i} {s}"))}");
@@ -56,17 +55,9 @@ class Screen
             case DatePicker dp: lines.Add($"{N(dp)} date: {dp.Date:dd.MM.yyyy}"); return;
             case CheckBox cb: lines.Add($"{N(cb)} [{(cb.IsChecked ? "x" : " ")}] check box"); return;
             case RadioButton rb: lines.Add($"{N(rb)} ({(rb.IsChecked ? "•" : " ")}) {rb.Content}"); return;
-            case WebView w:
-                lines.Add($"{ind}web page: " + w.Source switch
-                {
-                    UrlWebViewSource u => u.Url,
-                    null => "(none)",
-                    var s => s.ToString()
-                });
-                return;
+            case WebView w: lines.Add($"{ind}web page: {(w.Source as UrlWebViewSource)?.Url ?? "(none)"}"); return;
             case BarcodeGeneratorView q: DrawQr(q, ind); return;
             case ListView lv: DrawList(lv, ind); return;
-            case Image or BoxView: return;
         }
         foreach (var c in e.GetVisualChildren()) Walk(c, ind, texts);
     }
@@ -83,7 +74,7 @@ class Screen
         if (cells.Count == 0) { lines.Add(ind + "(empty list)"); return; }
         for (int i = 0; i < cells.Count; i++)
         {
-            int at = lines.Count, n = Number(new(lv, lv, i, cells[i] as Cell));
+            int at = lines.Count, n = Number(new(lv, i, (Cell)cells[i]));
             lines.Add("");
             var texts = new List<string>();
             foreach (var c in cells[i].GetVisualChildren()) Walk(c, ind + "    ", texts);

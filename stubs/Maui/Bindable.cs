@@ -6,40 +6,24 @@ using Microsoft.Maui.Dispatching;
 
 namespace Microsoft.Maui.Controls;
 
-public enum BindingMode { Default, TwoWay, OneWay, OneWayToSource, OneTime }
-
-public delegate void BindingPropertyChangedDelegate(BindableObject bindable, object? oldValue, object? newValue);
-
 public sealed class BindableProperty
 {
-    BindableProperty(string name, Type returnType, Type declaringType, object? defaultValue, BindingPropertyChangedDelegate? changed)
+    BindableProperty(string name, Type returnType, object? defaultValue, Action<BindableObject, object?, object?>? changed)
     {
         PropertyName = name;
         ReturnType = returnType;
-        DeclaringType = declaringType;
-        DefaultValue = defaultValue ?? (returnType.IsValueType && Nullable.GetUnderlyingType(returnType) == null ? Activator.CreateInstance(returnType) : null);
+        DefaultValue = defaultValue;
         Changed = changed;
     }
 
     public string PropertyName { get; }
     public Type ReturnType { get; }
-    public Type DeclaringType { get; }
     public object? DefaultValue { get; }
-    internal BindingPropertyChangedDelegate? Changed { get; }
-    internal Func<BindableObject, object?, object?>? Coerce { get; init; }
+    internal Action<BindableObject, object?, object?>? Changed { get; }
 
-    public static BindableProperty Create(string propertyName, Type returnType, Type declaringType, object? defaultValue = null,
-        BindingMode defaultBindingMode = BindingMode.OneWay, BindingPropertyChangedDelegate? propertyChanged = null) =>
-        new(propertyName, returnType, declaringType, defaultValue, propertyChanged);
-
-    public static BindableProperty CreateAttached(string propertyName, Type returnType, Type declaringType, object? defaultValue = null,
-        BindingMode defaultBindingMode = BindingMode.OneWay, BindingPropertyChangedDelegate? propertyChanged = null) =>
-        new(propertyName, returnType, declaringType, defaultValue, propertyChanged);
-
-    // Short form for the stand-in's own controls.
-    internal static BindableProperty Of<TOwner, T>(string name, object? defaultValue = null, BindingPropertyChangedDelegate? changed = null,
-        Func<BindableObject, object?, object?>? coerce = null) =>
-        new(name, typeof(T), typeof(TOwner), defaultValue, changed) { Coerce = coerce };
+    // The stand-in's only way to make one: the controls' properties that are bound, set by triggers, attached or watched.
+    internal static BindableProperty Of<T>(string name, T? defaultValue = default, Action<BindableObject, object?, object?>? changed = null) =>
+        new(name, typeof(T), defaultValue, changed);
 }
 
 /// <summary>Holds values of bindable properties. A value comes from SetValue or a binding; a trigger's setter
@@ -50,15 +34,17 @@ public abstract class BindableObject : INotifyPropertyChanged
     {
         public object? Value;
         public bool IsSet;
-        public BindingBase? Binding;
+        public Binding? Binding;
         public List<KeyValuePair<object, object?>>? Overrides;
+
+        public void Store(object? value) { Value = value; IsSet = true; }
     }
 
     readonly Dictionary<BindableProperty, Slot> slots = new();
     bool bindingContextIsLocal;
 
     public static readonly BindableProperty BindingContextProperty =
-        BindableProperty.Of<BindableObject, object>(nameof(BindingContext), changed: (b, _, _) => b.OnBindingContextChanged());
+        BindableProperty.Of<object>(nameof(BindingContext), changed: (b, _, _) => b.OnBindingContextChanged());
 
     public object? BindingContext { get => GetValue(BindingContextProperty); set => SetValue(BindingContextProperty, value); }
 
@@ -73,10 +59,10 @@ public abstract class BindableObject : INotifyPropertyChanged
     public void SetValue(BindableProperty property, object? value)
     {
         if (property == BindingContextProperty) bindingContextIsLocal = true;
-        Change(property, s => { s.Binding = null; Store(property, s, value); });
+        Change(property, s => { s.Binding = null; s.Store(value); });
     }
 
-    public void SetBinding(BindableProperty targetProperty, BindingBase binding)
+    public void SetBinding(BindableProperty targetProperty, Binding binding)
     {
         SlotOf(targetProperty).Binding = binding;
         ApplyBinding(targetProperty, binding);
@@ -94,7 +80,7 @@ public abstract class BindableObject : INotifyPropertyChanged
 
     internal void SetInheritedBindingContext(object? context)
     {
-        if (!bindingContextIsLocal) Change(BindingContextProperty, s => Store(BindingContextProperty, s, context));
+        if (!bindingContextIsLocal) Change(BindingContextProperty, s => s.Store(context));
     }
 
     // A trigger's setter: its value wins over the set or bound one until it is removed; the last applied wins.
@@ -111,23 +97,16 @@ public abstract class BindableObject : INotifyPropertyChanged
             Change(property, s => s.Overrides!.RemoveAll(o => o.Key == key));
     }
 
-    void ApplyBinding(BindableProperty property, BindingBase binding)
+    void ApplyBinding(BindableProperty property, Binding binding)
     {
-        if (binding is not Binding b) return;
-        var value = b.TryProduce(b.Source ?? BindingContext, property.ReturnType, out var v) ? v : property.DefaultValue;
-        Change(property, s => Store(property, s, value));
+        var value = binding.TryProduce(BindingContext, property.ReturnType, out var v) ? v : property.DefaultValue;
+        Change(property, s => s.Store(value));
     }
 
     Slot SlotOf(BindableProperty property)
     {
         if (!slots.TryGetValue(property, out var s)) slots[property] = s = new Slot();
         return s;
-    }
-
-    void Store(BindableProperty property, Slot s, object? value)
-    {
-        s.Value = property.Coerce != null ? property.Coerce(this, value) : value;
-        s.IsSet = true;
     }
 
     static object? Effective(BindableProperty property, Slot s) =>
@@ -145,38 +124,17 @@ public abstract class BindableObject : INotifyPropertyChanged
     }
 }
 
-public abstract class BindingBase
-{
-    public BindingMode Mode { get; set; }
-    public string? StringFormat { get; set; }
-}
-
 public interface IValueConverter
 {
     object? Convert(object? value, Type targetType, object? parameter, CultureInfo culture);
-    object? ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture);
 }
 
-/// <summary>Reads Path from the binding context (or Source), then applies Converter and StringFormat.</summary>
-public sealed class Binding : BindingBase
+/// <summary>Reads Path from the binding context, then applies Converter and StringFormat.</summary>
+public sealed class Binding(string path, IValueConverter? converter = null, string? stringFormat = null)
 {
-    public Binding() { }
-
-    public Binding(string path, BindingMode mode = BindingMode.Default, IValueConverter? converter = null,
-        object? converterParameter = null, string? stringFormat = null, object? source = null)
-    {
-        Path = path;
-        Mode = mode;
-        Converter = converter;
-        ConverterParameter = converterParameter;
-        StringFormat = stringFormat;
-        Source = source;
-    }
-
-    public string Path { get; set; } = ".";
-    public IValueConverter? Converter { get; set; }
-    public object? ConverterParameter { get; set; }
-    public object? Source { get; set; }
+    public string Path { get; } = path;
+    public IValueConverter? Converter { get; } = converter;
+    public string? StringFormat { get; } = stringFormat;
 
     /// <summary>False when the path cannot be followed (no context, or a missing property on the way).</summary>
     internal bool TryProduce(object? context, Type targetType, out object? value)
@@ -188,17 +146,16 @@ public sealed class Binding : BindingBase
             if (value?.GetType().GetProperty(part) is not { } p) return false;
             value = p.GetValue(value);
         }
-        if (Converter != null) value = Converter.Convert(value, targetType, ConverterParameter, CultureInfo.CurrentCulture);
+        if (Converter != null) value = Converter.Convert(value, targetType, null, CultureInfo.CurrentCulture);
         if (StringFormat != null) value = string.Format(CultureInfo.CurrentCulture, StringFormat, value);
-        try { value = TypeConversion.To(value, targetType); }
-        catch (Exception e) when (e is FormatException or InvalidCastException or OverflowException) { return false; }
+        value = TypeConversion.To(value, targetType);
         return true;
     }
 }
 
 public static class BindableObjectExtensions
 {
-    public static void SetBinding(this BindableObject self, BindableProperty targetProperty, string path, BindingMode mode = BindingMode.Default,
+    public static void SetBinding(this BindableObject self, BindableProperty targetProperty, string path,
         IValueConverter? converter = null, string? stringFormat = null) =>
-        self.SetBinding(targetProperty, new Binding(path, mode, converter, stringFormat: stringFormat));
+        self.SetBinding(targetProperty, new Binding(path, converter, stringFormat));
 }

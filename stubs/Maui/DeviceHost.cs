@@ -15,28 +15,18 @@ public static class DeviceHost
     static readonly List<AlertRequest> questions = new();
 
     /// <summary>Creates the app's Application and its window, and shows the window's page (a Shell shows its first ShellContent's page).</summary>
-    public static Window Start(MauiApp app)
+    public static void Start(MauiApp app)
     {
         raised.Clear();
         questions.Clear();
         PendingFilePick = null;
         DeviceDispatcher.Main.Reset();
-        var application = (Application)Activator.CreateInstance(app.ApplicationType)!;
-        Application.Current = application;
-        window = application.CreateWindow(null);
-        var page = window.Page ?? throw new InvalidOperationException("The window has no page.");
-        var navigator = window.Navigator;
-        if (page is Shell shell)
-        {
-            shell.NavigationProxy.Attach(navigator);
-            page = shell.CreateFirstPage();
-        }
-        navigator.Show(page, navigator.Stack);
-        return window;
+        window = ((Application)Activator.CreateInstance(app.ApplicationType)!).CreateWindow(null);
+        window.Navigator.Show(window.Page is Shell shell ? shell.CreateFirstPage() : window.Page);
     }
 
-    /// <summary>The page the user sees: the top modal page, else the top of the navigation stack.</summary>
-    public static Page? CurrentPage => window?.Navigator.CurrentPage;
+    /// <summary>The page the user sees: the top of the navigation stack.</summary>
+    public static Page? CurrentPage => window?.Navigator.Stack.LastOrDefault();
 
     /// <summary>A two-button alert waiting for the user's answer.</summary>
     public static AlertRequest? PendingAlert => questions.FirstOrDefault();
@@ -55,16 +45,8 @@ public static class DeviceHost
     /// <summary>Runs the UI thread on the calling thread for <paramref name="duration"/> of real time: timers tick at their intervals.</summary>
     public static void RunTimers(TimeSpan duration) => DeviceDispatcher.Main.Run(duration);
 
-    /// <summary>The back button: closes the top modal page, else pops the navigation stack; false at the first page.</summary>
-    public static bool GoBack()
-    {
-        if (window == null) return false;
-        var navigator = window.Navigator;
-        if (navigator.Modal.Count > 0) _ = navigator.PopModal();
-        else if (navigator.Stack.Count > 1) _ = navigator.Pop();
-        else return false;
-        return true;
-    }
+    /// <summary>The back button: pops the navigation stack; false at the first page.</summary>
+    public static bool GoBack() => window?.Navigator.Pop() != null;
 
     internal static Task<bool> Alert(string title, string message, string accept, string? cancel)
     {
@@ -77,9 +59,9 @@ public static class DeviceHost
 
     internal static void Answered(AlertRequest alert) => questions.Remove(alert);
 
-    internal static Task<FileResult?> PickFile(PickOptions options)
+    internal static Task<FileResult?> PickFile()
     {
-        var pick = new FilePickRequest(options);
+        var pick = new FilePickRequest();
         PendingFilePick = pick;
         return pick.Task;
     }
@@ -94,7 +76,7 @@ public static class DeviceHost
     {
         if (element is WebView { Handler: null } webView)
         {
-            webView.Handler = new WebViewHandler(webView);
+            webView.Handler = new WebViewHandler();
             WebViewHandler.Mapper.UpdateProperties(webView.Handler, webView);
         }
         foreach (var child in element.VisualChildren) OnShown(child);
@@ -134,9 +116,6 @@ public sealed class FilePickRequest
 {
     readonly TaskCompletionSource<FileResult?> result = new();
 
-    internal FilePickRequest(PickOptions options) => Options = options;
-
-    public PickOptions Options { get; }
     internal Task<FileResult?> Task => result.Task;
 
     public void Answer(string? path)

@@ -8,13 +8,12 @@ namespace Microsoft.Maui
     public interface IVisualTreeElement
     {
         IReadOnlyList<IVisualTreeElement> GetVisualChildren();
-        IVisualTreeElement? GetVisualParent();
     }
 
-    public enum TextAlignment { Start, Center, End, Justify }
-    public enum LineBreakMode { NoWrap, WordWrap, CharacterWrap, HeadTruncation, TailTruncation, MiddleTruncation }
-    public enum Aspect { AspectFit, AspectFill, Fill, Center }
-    public enum FlyoutBehavior { Disabled, Flyout, Locked }
+    public enum TextAlignment { Start, Center }
+    public enum LineBreakMode { WordWrap, TailTruncation }
+    public enum Aspect { AspectFit, AspectFill }
+    public enum FlyoutBehavior { Disabled, Flyout }
     public enum GridUnitType { Absolute, Star, Auto }
 
     public readonly record struct Thickness(double Left, double Top, double Right, double Bottom)
@@ -23,10 +22,7 @@ namespace Microsoft.Maui
         public Thickness(double horizontalSize, double verticalSize) : this(horizontalSize, verticalSize, horizontalSize, verticalSize) { }
     }
 
-    public readonly record struct CornerRadius(double TopLeft, double TopRight, double BottomLeft, double BottomRight)
-    {
-        public CornerRadius(double uniformRadius) : this(uniformRadius, uniformRadius, uniformRadius, uniformRadius) { }
-    }
+    public readonly record struct CornerRadius(double TopLeft, double TopRight, double BottomLeft, double BottomRight);
 
     public readonly record struct GridLength(double Value, GridUnitType GridUnitType)
     {
@@ -38,12 +34,7 @@ namespace Microsoft.Maui
 
 namespace Microsoft.Maui.Layouts
 {
-    [Flags]
-    public enum AbsoluteLayoutFlags
-    {
-        None = 0, XProportional = 1, YProportional = 2, WidthProportional = 4, HeightProportional = 8,
-        PositionProportional = 3, SizeProportional = 12, All = 15
-    }
+    public enum AbsoluteLayoutFlags { None, All }
 }
 
 namespace Microsoft.Maui.Controls
@@ -93,21 +84,17 @@ namespace Microsoft.Maui.Controls
         }
 
         IReadOnlyList<IVisualTreeElement> IVisualTreeElement.GetVisualChildren() => VisualChildren.ToList<IVisualTreeElement>();
-        IVisualTreeElement? IVisualTreeElement.GetVisualParent() => Parent;
     }
 
-    /// <summary>A collection that tells its owner what is added and removed (children get their Parent, triggers their target).</summary>
-    sealed class OwnedCollection<T>(Action<T> added, Action<T> removed) : Collection<T>
+    /// <summary>A collection that tells its owner what is added (children get their Parent, triggers their target).</summary>
+    sealed class OwnedCollection<T>(Action<T> added) : Collection<T>
     {
-        public OwnedCollection(Element owner) : this(i => ((Element)(object)i!).Parent = owner, i => ((Element)(object)i!).Parent = null) { }
+        public OwnedCollection(Element owner) : this(i => ((Element)(object)i!).Parent = owner) { }
 
         protected override void InsertItem(int index, T item) { base.InsertItem(index, item); added(item); }
-        protected override void SetItem(int index, T item) { removed(this[index]); base.SetItem(index, item); added(item); }
-        protected override void RemoveItem(int index) { var item = this[index]; base.RemoveItem(index); removed(item); }
-        protected override void ClearItems() { var items = this.ToList(); base.ClearItems(); items.ForEach(removed); }
     }
 
-    public abstract class Brush { }
+    public abstract class Brush;
 
     public sealed class SolidColorBrush(Color color) : Brush
     {
@@ -118,27 +105,21 @@ namespace Microsoft.Maui.Controls
 
     public class VisualElement : Element
     {
-        ResourceDictionary? resources;
+        public VisualElement() => Triggers = new OwnedCollection<TriggerBase>(t => t.Attach(this));
 
-        public VisualElement()
-        {
-            Triggers = new OwnedCollection<TriggerBase>(t => t.Attach(this), t => t.Detach(this));
-        }
-
-        public static readonly BindableProperty IsVisibleProperty = BindableProperty.Of<VisualElement, bool>(nameof(IsVisible), true);
-        public static readonly BindableProperty IsEnabledProperty = BindableProperty.Of<VisualElement, bool>(nameof(IsEnabled), true);
-        public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Of<VisualElement, Color>(nameof(BackgroundColor));
+        public static readonly BindableProperty IsVisibleProperty = BindableProperty.Of(nameof(IsVisible), true);
+        public static readonly BindableProperty IsEnabledProperty = BindableProperty.Of(nameof(IsEnabled), true);
 
         public bool IsVisible { get => (bool)GetValue(IsVisibleProperty)!; set => SetValue(IsVisibleProperty, value); }
         public bool IsEnabled { get => (bool)GetValue(IsEnabledProperty)!; set => SetValue(IsEnabledProperty, value); }
-        public Color? BackgroundColor { get => (Color?)GetValue(BackgroundColorProperty); set => SetValue(BackgroundColorProperty, value); }
+        public Color? BackgroundColor { get; set; }
         public Brush? Background { get; set; }
         public double Opacity { get; set; } = 1;
         public double HeightRequest { get; set; } = -1;
         public double WidthRequest { get; set; } = -1;
         public IList<TriggerBase> Triggers { get; }
         public IList<Behavior> Behaviors { get; } = new List<Behavior>();
-        public ResourceDictionary Resources { get => resources ??= new(); set => resources = value; }
+        public ResourceDictionary Resources { get => field ??= new(); set; }
     }
 
     public enum LayoutAlignment { Start, Center, End, Fill }
@@ -149,7 +130,6 @@ namespace Microsoft.Maui.Controls
         public static readonly LayoutOptions Center = new(LayoutAlignment.Center, false);
         public static readonly LayoutOptions End = new(LayoutAlignment.End, false);
         public static readonly LayoutOptions Fill = new(LayoutAlignment.Fill, false);
-        public static readonly LayoutOptions StartAndExpand = new(LayoutAlignment.Start, true);
         public static readonly LayoutOptions CenterAndExpand = new(LayoutAlignment.Center, true);
         public static readonly LayoutOptions EndAndExpand = new(LayoutAlignment.End, true);
         public static readonly LayoutOptions FillAndExpand = new(LayoutAlignment.Fill, true);
@@ -171,22 +151,10 @@ namespace Microsoft.Maui.Controls
     [ContentProperty(nameof(Content))]
     public class ContentView : View
     {
-        View? content;
-
-        public View? Content
-        {
-            get => content;
-            set
-            {
-                if (content != null) content.Parent = null;
-                content = value;
-                if (value != null) value.Parent = this;
-            }
-        }
-
+        public View? Content { get; set { field = value; value?.Parent = this; } }
         public Thickness Padding { get; set; }
 
-        internal override IEnumerable<Element> VisualChildren => content != null ? [content] : [];
+        internal override IEnumerable<Element> VisualChildren => Content != null ? [Content] : [];
     }
 
     public class Frame : ContentView
@@ -196,7 +164,7 @@ namespace Microsoft.Maui.Controls
         public bool HasShadow { get; set; } = true;
     }
 
-    public class ScrollView : ContentView { }
+    public class ScrollView : ContentView;
 
     [ContentProperty(nameof(Children))]
     public abstract class Layout : View
@@ -209,7 +177,7 @@ namespace Microsoft.Maui.Controls
         internal override IEnumerable<Element> VisualChildren => Children;
     }
 
-    public enum StackOrientation { Vertical, Horizontal }
+    public enum StackOrientation { Vertical }
 
     public class StackLayout : Layout
     {
@@ -217,10 +185,7 @@ namespace Microsoft.Maui.Controls
         public double Spacing { get; set; }
     }
 
-    public class VerticalStackLayout : Layout
-    {
-        public double Spacing { get; set; }
-    }
+    public class VerticalStackLayout : Layout;
 
     public class RowDefinition
     {
@@ -241,10 +206,9 @@ namespace Microsoft.Maui.Controls
 
     public class Grid : Layout
     {
-        public static readonly BindableProperty RowProperty = BindableProperty.Of<Grid, int>("Row");
-        public static readonly BindableProperty ColumnProperty = BindableProperty.Of<Grid, int>("Column");
-        public static readonly BindableProperty RowSpanProperty = BindableProperty.Of<Grid, int>("RowSpan", 1);
-        public static readonly BindableProperty ColumnSpanProperty = BindableProperty.Of<Grid, int>("ColumnSpan", 1);
+        public static readonly BindableProperty RowProperty = BindableProperty.Of<int>("Row");
+        public static readonly BindableProperty ColumnProperty = BindableProperty.Of<int>("Column");
+        public static readonly BindableProperty ColumnSpanProperty = BindableProperty.Of("ColumnSpan", 1);
 
         public RowDefinitionCollection RowDefinitions { get; set; } = new();
         public ColumnDefinitionCollection ColumnDefinitions { get; set; } = new();
@@ -255,12 +219,12 @@ namespace Microsoft.Maui.Controls
 
     public class AbsoluteLayout : Layout
     {
-        public static readonly BindableProperty LayoutBoundsProperty = BindableProperty.Of<AbsoluteLayout, Rect>("LayoutBounds");
-        public static readonly BindableProperty LayoutFlagsProperty = BindableProperty.Of<AbsoluteLayout, AbsoluteLayoutFlags>("LayoutFlags");
+        public static readonly BindableProperty LayoutBoundsProperty = BindableProperty.Of<Rect>("LayoutBounds");
+        public static readonly BindableProperty LayoutFlagsProperty = BindableProperty.Of<AbsoluteLayoutFlags>("LayoutFlags");
     }
 
     public static class SemanticProperties
     {
-        public static readonly BindableProperty HintProperty = BindableProperty.CreateAttached("Hint", typeof(string), typeof(SemanticProperties));
+        public static readonly BindableProperty HintProperty = BindableProperty.Of<string>("Hint");
     }
 }

@@ -32,19 +32,13 @@ namespace Microsoft.Maui.Storage
         public bool Contains(string key) => Read().ContainsKey(key);
         public string? Get(string key) => Read().GetValueOrDefault(key);
 
+        /// <summary>Keeps <paramref name="value"/> under <paramref name="key"/>; null removes the key.</summary>
         public void Set(string key, string? value)
         {
             var values = Read();
             if (value == null) values.Remove(key);
             else values[key] = value;
             File.WriteAllText(FilePath, JsonSerializer.Serialize(values));
-        }
-
-        public bool Remove(string key)
-        {
-            var removed = Contains(key);
-            if (removed) Set(key, null);
-            return removed;
         }
     }
 
@@ -55,39 +49,24 @@ namespace Microsoft.Maui.Storage
         public static bool ContainsKey(string key) => file.Contains(key);
         public static string Get(string key, string defaultValue) => file.Get(key) ?? defaultValue;
         public static void Set(string key, string? value) => file.Set(key, value);
-        public static void Remove(string key) => file.Remove(key);
+        public static void Remove(string key) => file.Set(key, null);
     }
 
-    public interface ISecureStorage
+    /// <summary>The device's keystore: a file of its own, apart from the preferences.</summary>
+    public sealed class SecureStorage
     {
-        Task<string?> GetAsync(string key);
-        Task SetAsync(string key, string value);
-        bool Remove(string key);
-    }
+        readonly KeyValueFile file = new("securestorage.json");
 
-    public static class SecureStorage
-    {
-        public static ISecureStorage Default { get; } = new FileSecureStorage();
+        public static SecureStorage Default { get; } = new();
 
-        /// <summary>The device's keystore: a file of its own, apart from the preferences.</summary>
-        sealed class FileSecureStorage : ISecureStorage
-        {
-            readonly KeyValueFile file = new("securestorage.json");
-
-            public Task<string?> GetAsync(string key) => Task.FromResult(file.Get(key));
-            public Task SetAsync(string key, string value) { file.Set(key, value); return Task.CompletedTask; }
-            public bool Remove(string key) => file.Remove(key);
-        }
+        public Task<string?> GetAsync(string key) => Task.FromResult(file.Get(key));
+        public Task SetAsync(string key, string value) { file.Set(key, value); return Task.CompletedTask; }
+        public void Remove(string key) => file.Set(key, null);
     }
 
     public class FilePickerFileType
     {
-        FilePickerFileType(params string[] types) => Value = types;
-
-        /// <summary>The Android MIME types.</summary>
-        public IEnumerable<string> Value { get; }
-
-        public static FilePickerFileType Images { get; } = new("image/png", "image/jpeg");
+        public static FilePickerFileType Images { get; } = new();
     }
 
     public class PickOptions
@@ -105,29 +84,24 @@ namespace Microsoft.Maui.Storage
     public static class FilePicker
     {
         /// <summary>Opens the device's picker; completes when the device answers (null when cancelled).</summary>
-        public static Task<FileResult?> PickAsync(PickOptions? options = null) => DeviceHost.PickFile(options ?? new PickOptions());
+        public static Task<FileResult?> PickAsync(PickOptions? options = null) => DeviceHost.PickFile();
     }
 }
 
 namespace Microsoft.Maui.ApplicationModel
 {
-    public enum PermissionStatus { Unknown, Denied, Disabled, Granted, Restricted, Limited }
+    public enum PermissionStatus { Unknown, Granted }
 
-    public static partial class Permissions
+    public static class Permissions
     {
-        public static Task<PermissionStatus> RequestAsync<TPermission>() where TPermission : BasePermission, new() => new TPermission().RequestAsync();
+        /// <summary>The device grants what it is asked for.</summary>
+        public static Task<PermissionStatus> RequestAsync<TPermission>() where TPermission : BasePlatformPermission, new() =>
+            Task.FromResult(PermissionStatus.Granted);
 
-        public abstract class BasePermission
-        {
-            public abstract Task<PermissionStatus> RequestAsync();
-        }
-
-        /// <summary>An Android permission set (RequiredPermissions); the device grants what it is asked for.</summary>
-        public class BasePlatformPermission : BasePermission
+        /// <summary>An Android permission set: the app's subclass lists what it needs in RequiredPermissions.</summary>
+        public class BasePlatformPermission
         {
             public virtual (string androidPermission, bool isRuntime)[] RequiredPermissions => [];
-
-            public override Task<PermissionStatus> RequestAsync() => Task.FromResult(PermissionStatus.Granted);
         }
     }
 }
@@ -142,8 +116,6 @@ namespace Microsoft.Maui.Dispatching
     public interface IDispatcherTimer
     {
         TimeSpan Interval { get; set; }
-        bool IsRepeating { get; set; }
-        bool IsRunning { get; }
         event EventHandler Tick;
         void Start();
         void Stop();
@@ -176,31 +148,23 @@ namespace Microsoft.Maui.Dispatching
             }
         }
 
+        /// <summary>A repeating timer: from Start until Stop it ticks every Interval.</summary>
         sealed class Timer(DeviceDispatcher dispatcher) : IDispatcherTimer
         {
             public TimeSpan Interval { get; set; }
-            public bool IsRepeating { get; set; } = true;
-            public bool IsRunning { get; private set; }
             public DateTime Due { get; private set; }
             public event EventHandler? Tick;
 
             public void Start()
             {
                 Due = DateTime.UtcNow + Interval;
-                if (IsRunning) return;
-                IsRunning = true;
-                dispatcher.running.Add(this);
+                if (!dispatcher.running.Contains(this)) dispatcher.running.Add(this);
             }
 
-            public void Stop()
-            {
-                IsRunning = false;
-                dispatcher.running.Remove(this);
-            }
+            public void Stop() => dispatcher.running.Remove(this);
 
             public void Fire()
             {
-                if (!IsRepeating) Stop();
                 Due = DateTime.UtcNow + Interval;
                 Tick?.Invoke(this, EventArgs.Empty);
             }
@@ -233,9 +197,6 @@ namespace Microsoft.Maui.Handlers
     {
         public static PropertyMapper<WebView, WebViewHandler> Mapper { get; } = new();
 
-        internal WebViewHandler(WebView view) => VirtualView = view;
-
-        public WebView VirtualView { get; }
         public Android.Webkit.WebView PlatformView { get; } = new();
     }
 }

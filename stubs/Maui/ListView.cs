@@ -20,74 +20,43 @@ public abstract class Cell : Element { }
 [ContentProperty(nameof(View))]
 public class ViewCell : Cell
 {
-    View? view;
+    public View? View { get; set { field = value; value?.Parent = this; } }
 
-    public View? View
-    {
-        get => view;
-        set
-        {
-            if (view != null) view.Parent = null;
-            view = value;
-            if (value != null) value.Parent = this;
-        }
-    }
-
-    internal override IEnumerable<Element> VisualChildren => view != null ? [view] : [];
+    internal override IEnumerable<Element> VisualChildren => View != null ? [View] : [];
 }
 
 public enum ListViewSelectionMode { None, Single }
 
-public class ItemTappedEventArgs(object? group, object? item, int itemIndex) : EventArgs
+public class ItemTappedEventArgs(object? item) : EventArgs
 {
-    public object? Group { get; } = group;
     public object? Item { get; } = item;
-    public int ItemIndex { get; } = itemIndex;
 }
 
-public class SelectedItemChangedEventArgs(object? selectedItem, int selectedItemIndex) : EventArgs
-{
-    public object? SelectedItem { get; } = selectedItem;
-    public int SelectedItemIndex { get; } = selectedItemIndex;
-}
+// Named by handlers of the app that no XAML wires to an ItemSelected; never raised here.
+public class SelectedItemChangedEventArgs : EventArgs;
 
 /// <summary>One cell per item of ItemsSource, made from ItemTemplate with the item as its BindingContext;
 /// the cells are made anew when ItemsSource or ItemTemplate changes.</summary>
 public class ListView : View
 {
     readonly List<Cell> cells = new();
-    DataTemplate? itemTemplate;
 
-    public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Of<ListView, IEnumerable>(nameof(ItemsSource),
+    public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Of<IEnumerable>(nameof(ItemsSource),
         changed: (b, _, _) => ((ListView)b).MakeCells());
-    public static readonly BindableProperty SelectedItemProperty = BindableProperty.Of<ListView, object>(nameof(SelectedItem),
-        changed: (b, _, n) => ((ListView)b).ItemSelected?.Invoke(b, new SelectedItemChangedEventArgs(n, ((ListView)b).IndexOf(n))));
 
     public IEnumerable? ItemsSource { get => (IEnumerable?)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
-    public object? SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
     public ListViewSelectionMode SelectionMode { get; set; } = ListViewSelectionMode.Single;
     public bool HasUnevenRows { get; set; }
 
-    public DataTemplate? ItemTemplate
-    {
-        get => itemTemplate;
-        set { itemTemplate = value; MakeCells(); }
-    }
+    public DataTemplate? ItemTemplate { get; set { field = value; MakeCells(); } }
 
     public event EventHandler<ItemTappedEventArgs>? ItemTapped;
-    public event EventHandler<SelectedItemChangedEventArgs>? ItemSelected;
 
     internal override IEnumerable<Element> VisualChildren => cells;
 
-    /// <summary>The user taps row <paramref name="index"/>: it becomes SelectedItem (unless SelectionMode is None), then ItemTapped is raised.</summary>
-    public void NotifyRowTapped(int index, Cell? cell = null)
-    {
-        var item = ItemsSource?.Cast<object?>().ElementAt(index);
-        if (SelectionMode != ListViewSelectionMode.None) SelectedItem = item;
-        ItemTapped?.Invoke(this, new ItemTappedEventArgs(null, item, index));
-    }
-
-    int IndexOf(object? item) => ItemsSource?.Cast<object?>().ToList().IndexOf(item) ?? -1;
+    /// <summary>The user taps row <paramref name="index"/>: ItemTapped is raised with its item.</summary>
+    public void NotifyRowTapped(int index, Cell? cell = null) =>
+        ItemTapped?.Invoke(this, new ItemTappedEventArgs(ItemsSource?.Cast<object?>().ElementAt(index)));
 
     void MakeCells()
     {
@@ -95,8 +64,7 @@ public class ListView : View
         cells.Clear();
         foreach (var item in ItemsSource ?? Array.Empty<object>())
         {
-            var content = itemTemplate?.CreateContent() ?? new Label { Text = item?.ToString() };
-            var cell = content as Cell ?? new ViewCell { View = (View)content };
+            var cell = (Cell)ItemTemplate!.CreateContent();
             cell.BindingContext = item;
             cell.Parent = this;
             cells.Add(cell);
@@ -104,14 +72,11 @@ public class ListView : View
     }
 }
 
-public abstract class TriggerBase : BindableObject
+public abstract class TriggerBase(Type targetType) : BindableObject
 {
-    protected TriggerBase(Type targetType) => TargetType = targetType;
-
-    public Type TargetType { get; }
+    public Type TargetType { get; } = targetType;
 
     internal abstract void Attach(BindableObject target);
-    internal abstract void Detach(BindableObject target);
 }
 
 public sealed class Setter
@@ -125,7 +90,7 @@ public sealed class Setter
 [ContentProperty(nameof(Setters))]
 public sealed class DataTrigger(Type targetType) : TriggerBase(targetType)
 {
-    public BindingBase? Binding { get; set; }
+    public Binding? Binding { get; set; }
     public object? Value { get; set; }
     public IList<Setter> Setters { get; } = new List<Setter>();
 
@@ -135,51 +100,36 @@ public sealed class DataTrigger(Type targetType) : TriggerBase(targetType)
         Evaluate(target);
     }
 
-    internal override void Detach(BindableObject target)
-    {
-        target.BindingContextChanged -= OnContextChanged;
-        foreach (var setter in Setters) target.RemoveOverride(setter.Property!, setter);
-    }
-
     void OnContextChanged(object? sender, EventArgs e) => Evaluate((BindableObject)sender!);
 
     void Evaluate(BindableObject target)
     {
-        var active = Binding is Controls.Binding b && b.TryProduce(b.Source ?? target.BindingContext, typeof(object), out var value) && Matches(value);
+        var active = Binding != null && Binding.TryProduce(target.BindingContext, typeof(object), out var value) && Matches(value);
         foreach (var setter in Setters)
             if (active) target.SetOverride(setter.Property!, setter, TypeConversion.To(setter.Value, setter.Property!.ReturnType));
             else target.RemoveOverride(setter.Property!, setter);
     }
 
-    bool Matches(object? value)
-    {
-        if (value == null || Value == null) return value == Value;
-        try { return Equals(value, TypeConversion.To(Value, value.GetType())); }
-        catch (Exception e) when (e is FormatException or InvalidCastException or ArgumentException or OverflowException) { return false; }
-    }
+    bool Matches(object? value) =>
+        value == null || Value == null ? value == Value : Equals(value, TypeConversion.To(Value, value.GetType()));
 }
 
 public abstract class GestureRecognizer : Element { }
 
-public class TappedEventArgs(object? parameter) : EventArgs
-{
-    public object? Parameter { get; } = parameter;
-}
+public class TappedEventArgs : EventArgs;
 
 public class TapGestureRecognizer : GestureRecognizer
 {
-    public static readonly BindableProperty CommandProperty = BindableProperty.Of<TapGestureRecognizer, ICommand>(nameof(Command));
-    public static readonly BindableProperty CommandParameterProperty = BindableProperty.Of<TapGestureRecognizer, object>(nameof(CommandParameter));
+    public static readonly BindableProperty CommandProperty = BindableProperty.Of<ICommand>(nameof(Command));
 
     public ICommand? Command { get => (ICommand?)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
-    public object? CommandParameter { get => GetValue(CommandParameterProperty); set => SetValue(CommandParameterProperty, value); }
 
     public event EventHandler<TappedEventArgs>? Tapped;
 
     /// <summary>The user taps <paramref name="sender"/>: runs Command, then raises Tapped.</summary>
     public void SendTapped(View sender)
     {
-        if (Command?.CanExecute(CommandParameter) == true) Command.Execute(CommandParameter);
-        Tapped?.Invoke(sender, new TappedEventArgs(CommandParameter));
+        if (Command?.CanExecute(null) == true) Command.Execute(null);
+        Tapped?.Invoke(sender, new TappedEventArgs());
     }
 }

@@ -8,68 +8,43 @@ namespace Microsoft.Maui
 
 namespace Microsoft.Maui.Controls
 {
+    /// <summary>Resources by key; the merged dictionaries are kept (nothing looks a key up in them).</summary>
     public class ResourceDictionary
     {
         readonly Dictionary<string, object> items = new();
 
         public ICollection<ResourceDictionary> MergedDictionaries { get; } = new List<ResourceDictionary>();
 
-        public object this[string key]
-        {
-            get => TryGetValue(key, out var value) ? value : throw new KeyNotFoundException($"No resource named '{key}'.");
-            set => items[key] = value;
-        }
+        public object this[string key] => items[key];
 
         public void Add(string key, object value) => items.Add(key, value);
-
-        public bool TryGetValue(string key, out object value)
-        {
-            if (items.TryGetValue(key, out value!)) return true;
-            foreach (var merged in MergedDictionaries.Reverse())
-                if (merged.TryGetValue(key, out value)) return true;
-            return false;
-        }
     }
 
     public interface INavigation
     {
-        IReadOnlyList<Page> NavigationStack { get; }
-        IReadOnlyList<Page> ModalStack { get; }
         Task PushAsync(Page page);
         Task<Page?> PopAsync();
-        Task PushModalAsync(Page page);
         Task<Page?> PopModalAsync();
     }
 
-    /// <summary>The window's stacks: pushed pages, and modal pages above them. The user sees the top page.</summary>
+    /// <summary>The window's navigation stack; the user sees its top page. Nothing is pushed modally.</summary>
     sealed class Navigator
     {
         public List<Page> Stack { get; } = new();
-        public List<Page> Modal { get; } = new();
-        public Page? CurrentPage => Modal.Count > 0 ? Modal[^1] : Stack.LastOrDefault();
 
-        public void Show(Page page, List<Page> stack)
+        public void Show(Page page)
         {
-            stack.Add(page);
+            Stack.Add(page);
             page.NavigationProxy.Attach(this);
             DeviceHost.OnShown(page);
         }
 
-        public Task<Page?> Pop()
+        public Page? Pop()
         {
-            if (Stack.Count <= 1) return Task.FromResult<Page?>(null);
+            if (Stack.Count <= 1) return null;
             var page = Stack[^1];
             Stack.RemoveAt(Stack.Count - 1);
-            return Task.FromResult<Page?>(page);
-        }
-
-        public Task<Page?> PopModal()
-        {
-            if (Modal.Count == 0)
-                return Task.FromException<Page?>(new InvalidOperationException("PopModalAsync failed because modal stack is currently empty."));
-            var page = Modal[^1];
-            Modal.RemoveAt(Modal.Count - 1);
-            return Task.FromResult<Page?>(page);
+            return page;
         }
     }
 
@@ -77,46 +52,33 @@ namespace Microsoft.Maui.Controls
     sealed class NavigationProxy : INavigation
     {
         Navigator? inner;
-        readonly List<(Page Page, bool Modal)> pending = new();
-
-        public IReadOnlyList<Page> NavigationStack => inner?.Stack ?? pending.Where(p => !p.Modal).Select(p => p.Page).ToList();
-        public IReadOnlyList<Page> ModalStack => inner?.Modal ?? pending.Where(p => p.Modal).Select(p => p.Page).ToList();
+        readonly List<Page> pending = new();
 
         public void Attach(Navigator navigator)
         {
             inner = navigator;
             var queued = pending.ToList();
             pending.Clear();
-            foreach (var (page, modal) in queued) navigator.Show(page, modal ? navigator.Modal : navigator.Stack);
+            queued.ForEach(navigator.Show);
         }
 
-        public Task PushAsync(Page page) => Push(page, false);
-        public Task PushModalAsync(Page page) => Push(page, true);
-        public Task<Page?> PopAsync() => inner?.Pop() ?? Task.FromResult(Unqueue(false));
-        public Task<Page?> PopModalAsync() => inner?.PopModal() ?? Task.FromResult(Unqueue(true));
-
-        Task Push(Page page, bool modal)
+        public Task PushAsync(Page page)
         {
-            if (inner == null) pending.Add((page, modal));
-            else inner.Show(page, modal ? inner.Modal : inner.Stack);
+            if (inner == null) pending.Add(page);
+            else inner.Show(page);
             return Task.CompletedTask;
         }
 
-        Page? Unqueue(bool modal)
-        {
-            var i = pending.FindLastIndex(p => p.Modal == modal);
-            if (i < 0) return null;
-            var page = pending[i].Page;
-            pending.RemoveAt(i);
-            return page;
-        }
+        public Task<Page?> PopAsync() => Task.FromResult((inner ?? throw new InvalidOperationException("The page is not shown.")).Pop());
+
+        // No page is ever pushed modally: a shown page's window has an empty modal stack, a page not yet shown no queued modal page.
+        public Task<Page?> PopModalAsync() => inner == null ? Task.FromResult<Page?>(null)
+            : Task.FromException<Page?>(new InvalidOperationException("PopModalAsync failed because modal stack is currently empty."));
     }
 
     public class Page : VisualElement
     {
-        public static readonly BindableProperty TitleProperty = BindableProperty.Of<Page, string>(nameof(Title));
-
-        public string? Title { get => (string?)GetValue(TitleProperty); set => SetValue(TitleProperty, value); }
+        public string? Title { get; set; }
         public INavigation Navigation => NavigationProxy;
         internal NavigationProxy NavigationProxy { get; } = new();
 
@@ -130,26 +92,14 @@ namespace Microsoft.Maui.Controls
     [ContentProperty(nameof(Content))]
     public class ContentPage : Page
     {
-        View? content;
+        public View? Content { get; set { field = value; value?.Parent = this; } }
 
-        public View? Content
-        {
-            get => content;
-            set
-            {
-                if (content != null) content.Parent = null;
-                content = value;
-                if (value != null) value.Parent = this;
-            }
-        }
-
-        internal override IEnumerable<Element> VisualChildren => content != null ? [content] : [];
+        internal override IEnumerable<Element> VisualChildren => Content != null ? [Content] : [];
     }
 
     public class ShellContent : Element
     {
         public DataTemplate? ContentTemplate { get; set; }
-        public object? Content { get; set; }
         public string? Route { get; set; }
     }
 
@@ -157,11 +107,11 @@ namespace Microsoft.Maui.Controls
     [ContentProperty(nameof(Items))]
     public class Shell : Page
     {
-        public static readonly BindableProperty NavBarIsVisibleProperty = BindableProperty.Of<Shell, bool>("NavBarIsVisible", true);
-        public static readonly new BindableProperty BackgroundColorProperty = BindableProperty.Of<Shell, Color>("BackgroundColor");
-        public static readonly BindableProperty TitleColorProperty = BindableProperty.Of<Shell, Color>("TitleColor");
-        public static readonly BindableProperty ForegroundColorProperty = BindableProperty.Of<Shell, Color>("ForegroundColor");
-        public static readonly BindableProperty FlyoutBehaviorProperty = BindableProperty.Of<Shell, FlyoutBehavior>("FlyoutBehavior", FlyoutBehavior.Flyout);
+        public static readonly BindableProperty NavBarIsVisibleProperty = BindableProperty.Of("NavBarIsVisible", true);
+        public static readonly BindableProperty BackgroundColorProperty = BindableProperty.Of<Color>("BackgroundColor");
+        public static readonly BindableProperty TitleColorProperty = BindableProperty.Of<Color>("TitleColor");
+        public static readonly BindableProperty ForegroundColorProperty = BindableProperty.Of<Color>("ForegroundColor");
+        public static readonly BindableProperty FlyoutBehaviorProperty = BindableProperty.Of("FlyoutBehavior", FlyoutBehavior.Flyout);
 
         public Shell() => Items = new OwnedCollection<ShellContent>(this);
 
@@ -174,27 +124,20 @@ namespace Microsoft.Maui.Controls
         internal Page CreateFirstPage()
         {
             var item = Items.FirstOrDefault() ?? throw new InvalidOperationException("The Shell has no ShellContent.");
-            return item.Content as Page ?? (Page)(item.ContentTemplate ?? throw new InvalidOperationException("The ShellContent has no page.")).CreateContent();
+            return (Page)(item.ContentTemplate ?? throw new InvalidOperationException("The ShellContent has no page.")).CreateContent();
         }
     }
 
-    public class Window : Element
+    public class Window(Page page) : Element
     {
-        public Window(Page page) => Page = page;
-
-        public Page? Page { get; set; }
+        public Page Page { get; } = page;
         internal Navigator Navigator { get; } = new();
     }
 
-    public class Application : Element
+    public abstract class Application : Element
     {
-        public Application() => Current = this;
-
-        public static Application? Current { get; set; }
         public ResourceDictionary Resources { get; set; } = new();
-        public Page? MainPage { get; set; }
 
-        protected internal virtual Window CreateWindow(IActivationState? activationState) =>
-            new(MainPage ?? throw new NotImplementedException("Either set MainPage or override CreateWindow."));
+        protected internal abstract Window CreateWindow(IActivationState? activationState);
     }
 }

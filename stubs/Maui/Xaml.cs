@@ -15,26 +15,18 @@ using Microsoft.Maui.Graphics.Converters;
 
 namespace Microsoft.Maui.Controls
 {
-    /// <summary>Maps an XML namespace URI to a CLR namespace of this assembly (or of AssemblyName). XAML readers
+    /// <summary>Maps an XML namespace URI to a CLR namespace of the assembly it is declared in. XAML readers
     /// go by the attribute's name, so other assemblies may declare their own (Microsoft.Maui.Graphics does).</summary>
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
     public sealed class XmlnsDefinitionAttribute(string xmlNamespace, string clrNamespace) : Attribute
     {
         public string XmlNamespace { get; } = xmlNamespace;
         public string ClrNamespace { get; } = clrNamespace;
-        public string? AssemblyName { get; set; }
     }
 
     /// <summary>Converts values to a property's type: XAML's strings, bound values, trigger values.</summary>
     static class TypeConversion
     {
-        // Android's sizes for MAUI's named font sizes.
-        static readonly Dictionary<string, double> namedFontSizes = new(StringComparer.OrdinalIgnoreCase)
-        {
-            ["Default"] = 14, ["Micro"] = 10, ["Small"] = 14, ["Medium"] = 17, ["Large"] = 22,
-            ["Body"] = 16, ["Header"] = 14, ["Title"] = 24, ["Subtitle"] = 16, ["Caption"] = 12,
-        };
-
         static readonly Dictionary<Type, Func<string, object>> parsers = new()
         {
             [typeof(Color)] = ParseColor,
@@ -46,47 +38,36 @@ namespace Microsoft.Maui.Controls
                 [var l, var t, var r, var b] => new Thickness(l, t, r, b),
                 _ => throw Bad(s, typeof(Thickness)),
             },
-            [typeof(CornerRadius)] = s => Numbers(s) switch
-            {
-                [var u] => new CornerRadius(u),
-                [var tl, var tr, var bl, var br] => new CornerRadius(tl, tr, bl, br),
-                _ => throw Bad(s, typeof(CornerRadius)),
-            },
+            [typeof(CornerRadius)] = s => Numbers(s) is [var tl, var tr, var bl, var br] ? new CornerRadius(tl, tr, bl, br) : throw Bad(s, typeof(CornerRadius)),
             [typeof(Rect)] = s => Numbers(s) is [var x, var y, var w, var h] ? new Rect(x, y, w, h) : throw Bad(s, typeof(Rect)),
             [typeof(GridLength)] = s => ParseGridLength(s),
             [typeof(RowDefinitionCollection)] = s => new RowDefinitionCollection(s.Split(',').Select(p => new RowDefinition(ParseGridLength(p))).ToArray()),
             [typeof(ColumnDefinitionCollection)] = s => new ColumnDefinitionCollection(s.Split(',').Select(p => new ColumnDefinition(ParseGridLength(p))).ToArray()),
             [typeof(LayoutOptions)] = s => typeof(LayoutOptions).GetField(s.Trim())?.GetValue(null) ?? throw Bad(s, typeof(LayoutOptions)),
+            // Numbers, and the one named font size the XAML uses, at Android's size.
             [typeof(double)] = s => double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out var d) ? d
-                : namedFontSizes.TryGetValue(s.Trim(), out d) ? d : throw Bad(s, typeof(double)),
+                : s.Trim() == "Medium" ? 17 : throw Bad(s, typeof(double)),
         };
 
+        // Strings are parsed; of other values, bound ones become text and a colour becomes a brush.
         public static object? To(object? value, Type type)
         {
-            if (value == null) return type.IsValueType && Nullable.GetUnderlyingType(type) == null ? Activator.CreateInstance(type) : null;
+            if (value == null) return type.IsValueType ? Activator.CreateInstance(type) : null;
             if (type.IsInstanceOfType(value)) return value;
-            type = Nullable.GetUnderlyingType(type) ?? type;
             if (value is string s) return FromString(s, type);
             if (type == typeof(string)) return Convert.ToString(value, CultureInfo.InvariantCulture);
             if (value is Color color && type == typeof(Brush)) return new SolidColorBrush(color);
-            if (type.IsEnum) return Enum.ToObject(type, value);
-            if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(type)) return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
-            return Implicit(value, type) ?? throw new InvalidCastException($"Cannot convert {value.GetType().Name} to {type.Name}.");
+            throw new InvalidCastException($"Cannot convert {value.GetType().Name} to {type.Name}.");
         }
 
         static object FromString(string s, Type type)
         {
-            if (type == typeof(object)) return s;
             if (parsers.TryGetValue(type, out var parse)) return parse(s);
             if (type.IsEnum) return Enum.Parse(type, s, ignoreCase: true);
             if (typeof(IConvertible).IsAssignableFrom(type)) return Convert.ChangeType(s, type, CultureInfo.InvariantCulture);
-            return Implicit(s, type) ?? throw Bad(s, type);   // ImageSource, WebViewSource
+            // a type with a conversion from string: ImageSource (a file name)
+            return type.GetMethod("op_Implicit", [typeof(string)])?.Invoke(null, [s]) ?? throw Bad(s, type);
         }
-
-        static object? Implicit(object value, Type type) =>
-            type.GetMethods(BindingFlags.Public | BindingFlags.Static)
-                .FirstOrDefault(m => m.Name == "op_Implicit" && m.ReturnType == type && m.GetParameters()[0].ParameterType.IsInstanceOfType(value))
-                ?.Invoke(null, [value]);
 
         static Color ParseColor(string s) => (Color?)new ColorTypeConverter().ConvertFromInvariantString(s.Trim()) ?? throw Bad(s, typeof(Color));
 
@@ -106,21 +87,21 @@ namespace Microsoft.Maui.Controls
 
 namespace Microsoft.Maui.Controls.Xaml
 {
-    public enum XamlCompilationOptions { Skip = 1, Compile = 2 }
+    public enum XamlCompilationOptions { Compile }
 
-    [AttributeUsage(AttributeTargets.Assembly | AttributeTargets.Module | AttributeTargets.Class)]
+    [AttributeUsage(AttributeTargets.Class)]
     public sealed class XamlCompilationAttribute(XamlCompilationOptions xamlCompilationOptions) : Attribute
     {
         public XamlCompilationOptions XamlCompilationOptions { get; } = xamlCompilationOptions;
     }
 
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class XamlFilePathAttribute(string filePath = "") : Attribute
+    public sealed class XamlFilePathAttribute(string filePath) : Attribute
     {
         public string FilePath { get; } = filePath;
     }
 
-    public class XamlParseException(string message, Exception? innerException = null) : Exception(message, innerException);
+    public class XamlParseException(string message) : Exception(message);
 
     public static class Extensions
     {
@@ -190,7 +171,7 @@ namespace Microsoft.Maui.Controls.Xaml
         {
             foreach (var element in elements.Where(e => e.Name.LocalName != "DataTemplate"))
             {
-                if (element.Attribute(XName.Get("Name", XUri))?.Value is { } name && element.Name.NamespaceName != XUri)
+                if (element.Attribute(XName.Get("Name", XUri))?.Value is { } name)
                 {
                     var made = Construct(ResolveType(element.Name, element), element, null);
                     premade[element] = made;
@@ -234,28 +215,27 @@ namespace Microsoft.Maui.Controls.Xaml
         {
             foreach (var attribute in element.Attributes())
             {
-                if (attribute.IsNamespaceDeclaration || used.Contains(attribute.Name.LocalName)) continue;
-                if (attribute.Name.NamespaceName == XUri)
-                {
-                    if (attribute.Name.LocalName == "Name") names[attribute.Value] = obj;
-                    continue;
-                }
-                SetAttribute(obj, attribute.Name.NamespaceName, attribute.Name.LocalName, attribute.Value, element, parent);
+                // x:Class, x:Name: the named objects are already in the name scope (MakeNamed)
+                if (attribute.IsNamespaceDeclaration || attribute.Name.NamespaceName == XUri || used.Contains(attribute.Name.LocalName)) continue;
+                SetAttribute(obj, attribute.Name.LocalName, attribute.Value, element, parent);
             }
             foreach (var child in element.Elements())
             {
                 var dot = child.Name.LocalName.IndexOf('.');
-                if (dot > 0) SetPropertyElement(obj, child.Name.LocalName[(dot + 1)..], child, names);
-                else AddContent(obj, Create(child, obj, names));
+                if (dot > 0)   // <Type.Property>
+                    Assign(obj, child.Name.LocalName[(dot + 1)..], child.Elements().Select(e => Create(e, obj, names)).ToList());
+                else
+                    Assign(obj, obj.GetType().GetCustomAttribute<ContentPropertyAttribute>()?.Name
+                        ?? throw new XamlParseException($"{obj.GetType().Name} takes no content."), [Create(child, obj, names)]);
             }
         }
 
-        void SetAttribute(object obj, string ns, string name, string raw, XElement element, object? parent)
+        void SetAttribute(object obj, string name, string raw, XElement element, object? parent)
         {
             var dot = name.IndexOf('.');
             if (dot > 0)   // attached property, e.g. Grid.Row, Shell.NavBarIsVisible
             {
-                var owner = ResolveType(XName.Get(name[..dot], ns.Length > 0 ? ns : element.GetDefaultNamespace().NamespaceName), element);
+                var owner = ResolveType(element.GetDefaultNamespace() + name[..dot], element);
                 var attached = FindBindableProperty(owner, name[(dot + 1)..]) ?? throw new XamlParseException($"{owner.Name} has no attached property {name[(dot + 1)..]}.");
                 SetBindable((BindableObject)obj, attached, raw, element, parent);
                 return;
@@ -279,34 +259,21 @@ namespace Microsoft.Maui.Controls.Xaml
         void SetBindable(BindableObject obj, BindableProperty property, string raw, XElement element, object? parent)
         {
             var value = Value(raw, property.ReturnType, element, parent);
-            if (value is Binding binding && property.ReturnType != typeof(BindingBase)) obj.SetBinding(property, binding);
+            if (value is Binding binding) obj.SetBinding(property, binding);
             else obj.SetValue(property, value);
         }
 
-        // <Type.Property>: adds the children to a collection property, else sets the one child.
-        void SetPropertyElement(object obj, string name, XElement element, Dictionary<string, object> names)
+        // A property element's children or an element's content: added to a collection property, else the one value set.
+        static void Assign(object obj, string name, List<object> values)
         {
             var property = FindProperty(obj.GetType(), name);
-            var values = element.Elements().Select(e => Create(e, obj, names)).ToList();
-            if (property.GetValue(obj) is IList list && !(values.Count == 1 && property.CanWrite && property.PropertyType.IsInstanceOfType(values[0])))
-                values.ForEach(v => list.Add(v));
-            else
-                property.SetValue(obj, TypeConversion.To(values.Single(), property.PropertyType));
-        }
-
-        static void AddContent(object obj, object value)
-        {
-            var name = obj.GetType().GetCustomAttribute<ContentPropertyAttribute>()?.Name
-                ?? throw new XamlParseException($"{obj.GetType().Name} takes no content.");
-            var property = FindProperty(obj.GetType(), name);
-            if (property.GetValue(obj) is IList list && !property.PropertyType.IsInstanceOfType(value)) list.Add(value);
-            else property.SetValue(obj, TypeConversion.To(value, property.PropertyType));
+            if (property.GetValue(obj) is IList list) values.ForEach(v => list.Add(v));
+            else property.SetValue(obj, values.Single());
         }
 
         object? Value(string raw, Type type, XElement element, object? parent)
         {
-            if (raw.StartsWith("{}")) raw = raw[2..];
-            else if (raw.StartsWith('{'))
+            if (raw.StartsWith('{'))
             {
                 var value = Markup(raw, element);
                 return value is Binding ? value : TypeConversion.To(value, type);
@@ -329,11 +296,7 @@ namespace Microsoft.Maui.Controls.Xaml
             switch (name)
             {
                 case "Binding":
-                    return new Binding(Arg("Path") ?? positional ?? ".")
-                    {
-                        StringFormat = Arg("StringFormat"),
-                        Mode = Arg("Mode") is { } mode ? Enum.Parse<BindingMode>(mode) : BindingMode.Default,
-                    };
+                    return new Binding(positional ?? ".", stringFormat: Arg("StringFormat"));
                 case "x:Static":
                     var member = positional ?? throw new XamlParseException($"{raw}: no member.");
                     var dot = member.LastIndexOf('.');
@@ -382,9 +345,8 @@ namespace Microsoft.Maui.Controls.Xaml
             foreach (var assembly in assemblies)
                 foreach (var definition in assembly.GetCustomAttributesData().Where(d => d.AttributeType.Name == nameof(XmlnsDefinitionAttribute)))
                 {
-                    if (definition.ConstructorArguments is not [{ Value: string xmlns }, { Value: string clrNamespace }] || xmlns != uri) continue;
-                    var other = definition.NamedArguments.FirstOrDefault(a => a.MemberName == "AssemblyName").TypedValue.Value as string;
-                    yield return (clrNamespace, other == null ? assembly : Assembly.Load(other));
+                    if (definition.ConstructorArguments is [{ Value: string xmlns }, { Value: string clrNamespace }] && xmlns == uri)
+                        yield return (clrNamespace, assembly);
                 }
         }
 
@@ -431,15 +393,14 @@ namespace Microsoft.Maui.Controls.Xaml
             return (name, args);
         }
 
-        // A quoted value (\ escapes the next character), or text up to a top-level ',' '=' or '}'.
+        // A value in single quotes (\ escapes the next character), or text up to ',' '=' or '}'.
         static string Read(string s, ref int i, bool stopAtEquals)
         {
             SkipSpaces(s, ref i);
             var sb = new System.Text.StringBuilder();
-            if (i < s.Length && s[i] is '\'' or '"')
+            if (i < s.Length && s[i] == '\'')
             {
-                var quote = s[i++];
-                for (; i < s.Length && s[i] != quote; i++)
+                for (i++; i < s.Length && s[i] != '\''; i++)
                 {
                     if (s[i] == '\\' && i + 1 < s.Length) i++;
                     sb.Append(s[i]);
@@ -448,18 +409,7 @@ namespace Microsoft.Maui.Controls.Xaml
                 SkipSpaces(s, ref i);
                 return sb.ToString();
             }
-            for (var depth = 0; i < s.Length; i++)
-            {
-                var c = s[i];
-                if (c == '{') depth++;
-                else if (c == '}')
-                {
-                    if (depth == 0) break;
-                    depth--;
-                }
-                else if (depth == 0 && (c == ',' || (stopAtEquals && c == '='))) break;
-                sb.Append(c);
-            }
+            for (; i < s.Length && s[i] is not ('}' or ',') && !(stopAtEquals && s[i] == '='); i++) sb.Append(s[i]);
             return sb.ToString().Trim();
         }
 

@@ -4,28 +4,22 @@ using Microsoft.Maui.Storage;
 
 namespace Plugin.Firebase.CloudMessaging;
 
-public interface IFirebaseCloudMessaging
-{
-    Task CheckIfValidAsync();
-    Task<string> GetTokenAsync();
-}
-
 public static class CrossFirebaseCloudMessaging
 {
-    public static IFirebaseCloudMessaging Current { get; } = new FirebaseCloudMessaging();
+    public static FirebaseCloudMessaging Current { get; } = new();
+}
 
-    sealed class FirebaseCloudMessaging : IFirebaseCloudMessaging
+public sealed class FirebaseCloudMessaging
+{
+    /// <summary>The device has the services push needs: nothing to fix.</summary>
+    public Task CheckIfValidAsync() => Task.CompletedTask;
+
+    public Task<string> GetTokenAsync()
     {
-        /// <summary>The device has the services push needs: nothing to fix.</summary>
-        public Task CheckIfValidAsync() => Task.CompletedTask;
-
-        public Task<string> GetTokenAsync()
-        {
-            var file = Path.Combine(FileSystem.AppDataDirectory, "firebase-token.txt");
-            if (!File.Exists(file)) File.WriteAllText(file, $"{Random(16)}:APA91b{Random(96)}");
-            return Task.FromResult(File.ReadAllText(file));
-        }
-
-        static string Random(int bytes) => Convert.ToBase64String(RandomNumberGenerator.GetBytes(bytes)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+        var file = Path.Combine(FileSystem.AppDataDirectory, "firebase-token.txt");
+        if (!File.Exists(file)) File.WriteAllText(file, $"{Random(16)}:APA91b{Random(96)}");
+        return Task.FromResult(File.ReadAllText(file));
     }
+
+    static string Random(int bytes) => Convert.ToBase64String(RandomNumberGenerator.GetBytes(bytes)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
 }

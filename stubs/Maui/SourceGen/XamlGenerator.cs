@@ -14,7 +14,6 @@ namespace Maui.SourceGen
     public sealed class XamlGenerator : IIncrementalGenerator
     {
         const string XUri = "http://schemas.microsoft.com/winfx/2009/xaml";
-        const string MauiUri = "http://schemas.microsoft.com/dotnet/2021/maui";
 
         static readonly DiagnosticDescriptor BadXaml = new("GNXAML001", "XAML not read", "{0}: {1}", "XAML", DiagnosticSeverity.Error, true);
         static readonly DiagnosticDescriptor UnknownType = new("GNXAML002", "Unknown XAML element type",
@@ -87,7 +86,7 @@ namespace Maui.SourceGen
                 {
                     var root = XDocument.Parse(text).Root!;
                     file.ClassName = root.Attribute(XName.Get("Class", XUri))?.Value;
-                    Collect(root, file.Fields, new HashSet<string>());
+                    Collect(root, file.Fields);
                 }
                 catch (Exception e) when (e is System.Xml.XmlException or InvalidOperationException)
                 {
@@ -97,12 +96,12 @@ namespace Maui.SourceGen
             }
 
             // Names inside templates belong to each copy the template makes: no field for them.
-            static void Collect(XElement element, List<Field> fields, HashSet<string> seen)
+            static void Collect(XElement element, List<Field> fields)
             {
-                if (element.Name.LocalName is "DataTemplate" or "ControlTemplate") return;
-                if (element.Attribute(XName.Get("Name", XUri))?.Value is { } name && seen.Add(name))
+                if (element.Name.LocalName == "DataTemplate") return;
+                if (element.Attribute(XName.Get("Name", XUri))?.Value is { } name)
                     fields.Add(new Field(name, element.Name.NamespaceName, element.Name.LocalName));
-                foreach (var child in element.Elements()) Collect(child, fields, seen);
+                foreach (var child in element.Elements()) Collect(child, fields);
             }
 
             public bool Equals(XamlFile? other) =>
@@ -126,9 +125,7 @@ namespace Maui.SourceGen
                     {
                         var args = attribute.ConstructorArguments;
                         if (args.Length != 2 || args[0].Value is not string uri || args[1].Value is not string clrNamespace) continue;
-                        var owner = attribute.NamedArguments.FirstOrDefault(a => a.Key == "AssemblyName").Value.Value is string name
-                            ? compilation.SourceModule.ReferencedAssemblySymbols.FirstOrDefault(a => a.Name == name) : assembly;
-                        foreach (var type in Namespace(owner?.GlobalNamespace, clrNamespace)?.GetTypeMembers() ?? [])
+                        foreach (var type in Namespace(assembly.GlobalNamespace, clrNamespace)?.GetTypeMembers() ?? [])
                             if (type.DeclaredAccessibility == Accessibility.Public && type.Arity == 0)
                             {
                                 var typeKey = uri + "|" + type.Name;
@@ -150,8 +147,7 @@ namespace Maui.SourceGen
             {
                 if (uri.StartsWith("clr-namespace:"))
                     return "global::" + uri.Substring("clr-namespace:".Length).Split(';')[0] + "." + element;
-                if (types.TryGetValue(uri + "|" + element, out var type)) return type;
-                return uri == MauiUri ? "global::Microsoft.Maui.Controls." + element : null;
+                return types.TryGetValue(uri + "|" + element, out var type) ? type : null;
             }
 
             public bool Equals(XmlnsTypes? other) => other != null && key == other.key;
