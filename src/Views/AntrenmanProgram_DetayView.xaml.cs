@@ -35,7 +35,7 @@ public partial class AntrenmanProgramıDetayView : ContentPage
 
     async void geri_Clicked(System.Object sender, System.EventArgs e)
     {
-        await Navigation.PopModalAsync();
+        await Navigation.PopAsync();
     }
 
     async void btnPlay_Clicked(System.Object sender, System.EventArgs e)

@@ -13,7 +13,7 @@ public partial class EcuzdanBakiyeView : ContentPage
 	}
 	private async void geri_Clicked(object sender, EventArgs e)
 	{
-		await Navigation.PopModalAsync();
+		await Navigation.PopAsync();
 	}
 
 	public void GetEWalletList()

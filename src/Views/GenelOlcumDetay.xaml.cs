@@ -29,7 +29,7 @@ namespace GallaNix.Views
 
 		private async void geri_Clicked(object sender, EventArgs e)
 		{
-            await Navigation.PopModalAsync();
+            await Navigation.PopAsync();
         }
 	}
 }

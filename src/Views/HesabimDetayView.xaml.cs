@@ -27,7 +27,7 @@ public partial class HesabimDetayView : ContentPage
     
     private async void geri_Clicked(object sender, EventArgs e)
     {
-        await Navigation.PopModalAsync();
+        await Navigation.PopAsync();
     }
 
     public void GetCurrentAccountList()

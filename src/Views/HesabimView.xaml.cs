@@ -61,8 +61,8 @@ public partial class HesabimView : ContentPage
 				Microsoft.Maui.Storage.Preferences.Set("user_email", "");
 				Microsoft.Maui.Storage.Preferences.Set("user_password", "");
                 
-				await Navigation.PushAsync(new LoginView());
-				_ = DisplayAlert("Bilgi", "Üyeliğiniz silinmiştir. Tekrar üye olmak için üye kayıt formunu kullanabilirsiniz.", "Tamam");
+				Application.Current!.Windows[0].Page = new AppShell();
+				_ = Application.Current.Windows[0].Page!.DisplayAlert("Bilgi", "Üyeliğiniz silinmiştir. Tekrar üye olmak için üye kayıt formunu kullanabilirsiniz.", "Tamam");
 			}
 			else
 			{

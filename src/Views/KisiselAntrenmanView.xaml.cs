@@ -20,7 +20,7 @@ public partial class KisiselAntrenmanView : ContentPage
 
     private async void geri_Clicked(object sender, EventArgs e)
     {
-        await Navigation.PopModalAsync();
+        await Navigation.PopAsync();
 
     }
 

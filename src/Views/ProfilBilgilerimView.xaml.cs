@@ -54,7 +54,7 @@ public partial class ProfilBilgilerimView : ContentPage
 
     private async void geri_Clicked(Object sender, EventArgs e)
     {
-        await Navigation.PopModalAsync();
+        await Navigation.PopAsync();
     }
 
     private void Button_Clicked(object sender, EventArgs e)

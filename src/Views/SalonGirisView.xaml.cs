@@ -6,7 +6,7 @@ namespace GallaNix.Views;
 
 public partial class SalonGirisView : ContentPage
 {
-    private static IDispatcherTimer timer;
+    private IDispatcherTimer timer;
     private DateTime _startTime;
     private double _shotClock = 10;
     public SalonGirisView()
@@ -49,7 +49,7 @@ public partial class SalonGirisView : ContentPage
 
     private async void geri_Clicked(object sender, EventArgs e)
     {
-        await Navigation.PopModalAsync();
+        await Navigation.PopAsync();
     }
 
     private void btnGererateBarkod_Clicked(object sender, EventArgs e)

@@ -11,7 +11,7 @@ public partial class TekDersRezervasyonView : ContentPage
     }
     async void geri_Clicked(System.Object sender, System.EventArgs e)
     {
-        await Navigation.PopModalAsync();
+        await Navigation.PopAsync();
     }
 
     private void DpDate_DateSelected(object sender, DateChangedEventArgs e)

@@ -21,8 +21,10 @@ public static class DeviceHost
         questions.Clear();
         PendingFilePick = null;
         DeviceDispatcher.Main.Reset();
-        window = ((Application)Activator.CreateInstance(app.ApplicationType)!).CreateWindow(null);
-        window.Navigator.Show(window.Page is Shell shell ? shell.CreateFirstPage() : window.Page);
+        var application = (Application)Activator.CreateInstance(app.ApplicationType)!;
+        window = application.CreateWindow(null);
+        application.Windows = [window];
+        window.Show();
     }
 
     /// <summary>The page the user sees: the top of the navigation stack.</summary>

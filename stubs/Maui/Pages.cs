@@ -128,14 +128,21 @@ namespace Microsoft.Maui.Controls
         }
     }
 
+    /// <summary>Shows its page (a Shell: its first ShellContent's page) as the root of its navigation stack; a new page replaces the whole stack.</summary>
     public class Window(Page page) : Element
     {
-        public Page Page { get; } = page;
+        public Page Page { get; set { field = value; Navigator.Stack.Clear(); Show(); } } = page;
         internal Navigator Navigator { get; } = new();
+
+        internal void Show() => Navigator.Show(Page is Shell shell ? shell.CreateFirstPage() : Page);
     }
 
     public abstract class Application : Element
     {
+        protected Application() => Current = this;
+
+        public static Application? Current { get; private set; }
+        public IReadOnlyList<Window> Windows { get; internal set; } = [];
         public ResourceDictionary Resources { get; set; } = new();
 
         protected internal abstract Window CreateWindow(IActivationState? activationState);

@@ -92,6 +92,7 @@ public class Jobs
         Tap("logout.png");
         Answer(true);
         Assert.IsType<LoginView>(Current);
+        Assert.False(DeviceHost.GoBack());   // the menu is gone: back does not return to it
         Restart();
         Assert.IsType<LoginView>(Current);
         Assert.Contains("uye@gallanix.test", Screen());
@@ -102,6 +103,9 @@ public class Jobs
     {
         Launch();
         SignIn();
+        Tap("Salon Giriş");   // left and opened again before the first countdown ends
+        Back();
+        DeviceHost.RunTimers(TimeSpan.FromSeconds(2));
         Tap("Salon Giriş");
         var qr = One<BarcodeGeneratorView>();
         var first = qr.Value;
@@ -326,6 +330,7 @@ public class Jobs
         Go("Hesabım", "Üyeliğimi Sil");
         Assert.Equal("Üyeliğinizi silmek istediğinizden eminmisiniz.", Answer(true));
         Assert.IsType<LoginView>(Current);
+        Assert.False(DeviceHost.GoBack());   // the account's pages are gone
         Assert.Equal("Üyeliğiniz silinmiştir. Tekrar üye olmak için üye kayıt formunu kullanabilirsiniz.", Alerts());
         SignIn();
         Assert.Equal("Bu e-mail adresine ait üyelik bulunamadı.", Alerts());

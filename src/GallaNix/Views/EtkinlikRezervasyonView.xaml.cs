@@ -17,7 +17,7 @@ public partial class EtkinlikRezervasyonView : ContentPage
 
     private async void geri_Clicked(object sender, EventArgs e)
     {
-        await Navigation.PopModalAsync();
+        await Navigation.PopAsync();
     }
 
     private void DpDate_DateSelected(object sender, DateChangedEventArgs e)

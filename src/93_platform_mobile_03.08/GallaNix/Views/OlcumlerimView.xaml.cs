@@ -11,7 +11,7 @@ public partial class OlcumlerimView : ContentPage
 
     private async void geri_Clicked(object sender, EventArgs e)
     {
-        await Navigation.PopModalAsync();
+        await Navigation.PopAsync();
     }
 
     private async void genelolcum_Tapped(object sender, TappedEventArgs e)

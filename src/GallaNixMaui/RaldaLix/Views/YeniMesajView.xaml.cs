@@ -8,7 +8,7 @@ public partial class YeniMesajView : ContentPage
 {
     private async void geri_Clicked(object sender, EventArgs e)
     {
-        await Navigation.PopModalAsync();
+        await Navigation.PopAsync();
     }
 
     public YeniMesajView(int id, int type)

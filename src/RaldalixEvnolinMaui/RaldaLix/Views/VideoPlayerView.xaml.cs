@@ -11,6 +11,6 @@ public partial class VideoPlayerView : ContentPage
 
     private async void geri_Clicked(object sender, EventArgs e)
     {
-        await Navigation.PopModalAsync();
+        await Navigation.PopAsync();
     }
 }

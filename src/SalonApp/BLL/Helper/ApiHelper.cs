@@ -28,7 +28,7 @@ namespace GallaNix.BLL.Helper
                     message.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token.access_token);
                 }
 
-                using var response = client.Send(message);
+                using var response = Task.Run(() => client.SendAsync(message)).GetAwaiter().GetResult();
 
                 if (response.StatusCode == HttpStatusCode.Unauthorized)
                 {

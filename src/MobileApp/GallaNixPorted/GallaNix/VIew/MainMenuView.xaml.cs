@@ -86,7 +86,7 @@ public partial class MainMenuView : ContentPage
 			Preferences.Set("user_password", "");
 			SecureStorage.Default.Remove("user_password");
 
-			await Navigation.PushAsync(new LoginView());
+			Application.Current!.Windows[0].Page = new AppShell();
 		}
 	}
 }
