@@ -40,7 +40,6 @@ public partial class AntrenmanProgramıDetayView : ContentPage
 
     async void btnPlay_Clicked(System.Object sender, System.EventArgs e)
     {
-        var a = (Button)sender;
         await Navigation.PushAsync(new VideoPlayerView(btnPlay.CommandParameter.ToString()));
     }
 }

@@ -18,15 +18,15 @@ public partial class EcuzdanBakiyeView : ContentPage
 
 	public void GetEWalletList()
 	{
-		var req = ServiceManager.EWalletInfo(new EWalletRequest()
+		var response = ServiceManager.EWalletInfo(new EWalletRequest()
 		{
 			UserId = User.Id,
 		}
 			, Token.TokenResponse);
 
-		if (req.EWalletDtoList.Count > 0)
+		if (response.EWalletDtoList.Count > 0)
 		{
-			lvEWalletList.BindingContext = req.EWalletDtoList;
+			lvEWalletList.BindingContext = response.EWalletDtoList;
 			lblMessage.IsVisible = false;
 			slHeader.IsVisible = true;
 		}

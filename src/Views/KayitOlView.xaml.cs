@@ -128,8 +128,7 @@ public partial class KayitOlView : ContentPage
 		});
 		if (result != null)
 		{
-			var strm = await result.OpenReadAsync();
-			Stream stream = strm;
+			var stream = await result.OpenReadAsync();
 			using (var memoryStream = new MemoryStream())
 			{
 				stream.CopyTo(memoryStream);

@@ -51,11 +51,11 @@ public partial class KisiselAntrenmanView : ContentPage
 
     private async void lvUserVideoList_ItemTapped(object sender, ItemTappedEventArgs e)
     {
-        UserVideoDto selectedEgitmen= e.Item as UserVideoDto;
+        UserVideoDto selectedVideo= e.Item as UserVideoDto;
 
-        if(!string.IsNullOrEmpty(selectedEgitmen.Url))
+        if(!string.IsNullOrEmpty(selectedVideo.Url))
         {
-        await Navigation.PushAsync(new VideoPlayerView(selectedEgitmen.Url));
+        await Navigation.PushAsync(new VideoPlayerView(selectedVideo.Url));
         }
 
     }

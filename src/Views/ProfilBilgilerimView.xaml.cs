@@ -19,10 +19,10 @@ public partial class ProfilBilgilerimView : ContentPage
 	{
         InitializeComponent();
 
-        UserInfoRequest request2 = new UserInfoRequest();
-        request2.UserId = User.Id;
+        UserInfoRequest request = new UserInfoRequest();
+        request.UserId = User.Id;
 
-        var info = ServiceManager.GetUserInfo(request2, Token.TokenResponse);
+        var info = ServiceManager.GetUserInfo(request, Token.TokenResponse);
         if (info.ResultStatus)
         {
             Name.Text = info.User.Name;
