@@ -1,4 +1,4 @@
-// One test per job of DESIGN.md: the member's way through the app from its start, what the member sees,
+// One test per job of the app: the member's way through the app from its start, what the member sees,
 // and, where the job changes the server's data, that the change shows on the next load.
 using System.Text.RegularExpressions;
 using GallaNix.Views;
@@ -17,7 +17,7 @@ public class Jobs
     static string Day(int days) => DateTime.Today.AddDays(days).ToString("dd.MM.yyyy");
 
     [Fact]
-    public void J01_SignIn_AndTheNextStartSignsInByItself()
+    public void SignIn_AndTheNextStartSignsInByItself()
     {
         Launch();
         SignIn();
@@ -28,7 +28,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J02_Register_ReadTheTexts_ActivateByTheLink_SignIn()
+    public void Register_ReadTheTexts_ActivateByTheLink_SignIn()
     {
         Launch(changesServer: true);
         Tap("KAYIT OL");
@@ -64,7 +64,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J03_ForgotPassword_TheMailedPasswordSignsIn()
+    public void ForgotPassword_TheMailedPasswordSignsIn()
     {
         Launch(changesServer: true);
         Tap("Şifremi Unuttum!");
@@ -79,7 +79,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J04_MainMenu_GreetsSendsThePushToken_SignOutIsRemembered()
+    public void MainMenu_GreetsSendsThePushToken_SignOutIsRemembered()
     {
         Launch();
         var mark = Api.Mark;
@@ -99,7 +99,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J05_GymEntryQr_CountsDownTenSeconds_ThenRegenerates()
+    public void GymEntryQr_CountsDownTenSeconds_ThenRegenerates()
     {
         Launch();
         SignIn();
@@ -126,7 +126,7 @@ public class Jobs
     [InlineData("Ders Rezervasyon", 1, "Ders : Fonksiyonel Antrenman", "REZERVASYON", "REZERVASYONU İPTAL ET")]
     [InlineData("Etkinlik Rezervasyon", 0, "Beslenme Semineri", "Rezervasyon", "İptal Et")]
     [InlineData("Tanıtım Ders Rezervasyon", 1, "Açıklama : Serbest çalışma.", "REZERVASYON", "REZERVASYONU İPTAL ET")]
-    public void J06_J07_J08_Reserve_ShowsOnTheNextLoad_ThenCancel(string menu, int days, string item, string reserve, string cancel)
+    public void Reserve_ShowsOnTheNextLoad_ThenCancel(string menu, int days, string item, string reserve, string cancel)
     {
         Launch(changesServer: true);
         SignIn();
@@ -155,7 +155,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J09_TrainingProgramme_MarkDone_Detail_Video()
+    public void TrainingProgramme_MarkDone_Detail_Video()
     {
         Launch(changesServer: true);
         SignIn();
@@ -178,7 +178,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J10_PersonalVideos_ARowPlaysItsVideo()
+    public void PersonalVideos_ARowPlaysItsVideo()
     {
         Launch();
         SignIn();
@@ -189,7 +189,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J11_Messages_ReadingMarksRead_ASentMessageIsAmongOutgoing()
+    public void Messages_ReadingMarksRead_ASentMessageIsAmongOutgoing()
     {
         Launch(changesServer: true);
         SignIn();
@@ -217,7 +217,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J12_ChangePassword_TheNewOneSignsIn()
+    public void ChangePassword_TheNewOneSignsIn()
     {
         Launch(changesServer: true);
         SignIn();
@@ -238,7 +238,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J13_Profile_LoadsSavesAndTakesAPhoto()
+    public void Profile_LoadsSavesAndTakesAPhoto()
     {
         Launch(changesServer: true);
         SignIn();
@@ -258,7 +258,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J14_Memberships_SubscriptionsAndPrivateLessons()
+    public void Memberships_SubscriptionsAndPrivateLessons()
     {
         Launch();
         SignIn();
@@ -270,7 +270,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J15_EWallet_ListsTheMovements()
+    public void EWallet_ListsTheMovements()
     {
         Launch();
         SignIn();
@@ -280,7 +280,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J16_CurrentAccount_WithItsTotals()
+    public void CurrentAccount_WithItsTotals()
     {
         Launch();
         SignIn();
@@ -291,7 +291,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J17_Measurements_GeneralAndPhysiotherapy_WithDetails()
+    public void Measurements_GeneralAndPhysiotherapy_WithDetails()
     {
         Launch();
         SignIn();
@@ -309,7 +309,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J18_MyReservations_ActiveAndCancelled()
+    public void MyReservations_ActiveAndCancelled()
     {
         Launch();
         SignIn();
@@ -323,7 +323,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J19_DeleteMembership_TheMemberCanNoLongerSignIn()
+    public void DeleteMembership_TheMemberCanNoLongerSignIn()
     {
         Launch(changesServer: true);
         SignIn();
@@ -338,7 +338,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J20_ServicesDocument_FromTheMainMenu()
+    public void ServicesDocument_FromTheMainMenu()
     {
         Launch();
         SignIn();
@@ -348,7 +348,7 @@ public class Jobs
     }
 
     [Fact]
-    public void J21_Shop_ListsTheGymsStock()
+    public void Shop_ListsTheGymsStock()
     {
         Launch();
         SignIn();
