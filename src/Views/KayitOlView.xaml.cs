@@ -128,7 +128,7 @@ public partial class KayitOlView : ContentPage
 		});
 		if (result != null)
 		{
-			var stream = await result.OpenReadAsync();
+			using var stream = await result.OpenReadAsync();
 			using (var memoryStream = new MemoryStream())
 			{
 				stream.CopyTo(memoryStream);
@@ -140,8 +140,7 @@ public partial class KayitOlView : ContentPage
 			}
 
 			// Resmi göster
-			var stream2 = await result.OpenReadAsync();
-			userImage.Source = ImageSource.FromStream(() => stream2);
+			userImage.Source = ImageSource.FromStream(_ => result.OpenReadAsync());
 		}
     }
 }

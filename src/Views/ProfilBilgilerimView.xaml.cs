@@ -45,7 +45,7 @@ public partial class ProfilBilgilerimView : ContentPage
         }
         else
         {
-            Navigation.PopModalAsync();
+            DisplayAlert("Uyarı", info.ResultMessage, "Tamam");
         }
 
     }
@@ -125,7 +125,7 @@ public partial class ProfilBilgilerimView : ContentPage
 
         if (result == null) return;
 
-        var stream = await result.OpenReadAsync();
+        using var stream = await result.OpenReadAsync();
 
         using (var ms = new MemoryStream())
         {
@@ -139,8 +139,6 @@ public partial class ProfilBilgilerimView : ContentPage
             }, Token.TokenResponse);
         }
 
-        stream = await result.OpenReadAsync();
-
-        userImage.Source = ImageSource.FromStream(() => stream);
+        userImage.Source = ImageSource.FromStream(_ => result.OpenReadAsync());
     }
 }

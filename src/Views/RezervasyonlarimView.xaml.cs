@@ -21,11 +21,11 @@ public partial class RezervasyonlarimView : ContentPage
 
     private void RadioButton_CheckedChanged(object sender, CheckedChangedEventArgs e)
     {
-        GetRezervationList(true);
+        if (e.Value) GetRezervationList(true);
     }
 
     private void RadioButton_CheckedChanged_1(object sender, CheckedChangedEventArgs e)
     {
-        GetRezervationList(false);
+        if (e.Value) GetRezervationList(false);
     }
 }

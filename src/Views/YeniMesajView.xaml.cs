@@ -63,7 +63,7 @@ public partial class YeniMesajView : ContentPage
 
             DisplayAlert("Tebrikler", "Mesajınız gönderilmiştir.", "Tamam");
 
-            await Navigation.PushAsync(new MesajlarimView());
+            await Navigation.PopAsync();
 
         }
         else

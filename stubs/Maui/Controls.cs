@@ -144,7 +144,10 @@ namespace Microsoft.Maui.Controls
         public Color? Color { get; set; }
     }
 
-    public class CheckedChangedEventArgs : EventArgs;
+    public class CheckedChangedEventArgs(bool value) : EventArgs
+    {
+        public bool Value { get; } = value;
+    }
 
     /// <summary>Radio buttons with the same parent form a group: checking one unchecks the others first.</summary>
     public class RadioButton : View
@@ -162,7 +165,7 @@ namespace Microsoft.Maui.Controls
                 if (value && Parent is Layout group)
                     foreach (var other in group.Children.OfType<RadioButton>().Where(r => r != this).ToList())
                         other.IsChecked = false;
-                CheckedChanged?.Invoke(this, new CheckedChangedEventArgs());
+                CheckedChanged?.Invoke(this, new CheckedChangedEventArgs(value));
             }
         }
 
@@ -172,6 +175,7 @@ namespace Microsoft.Maui.Controls
     public abstract class ImageSource
     {
         public static ImageSource FromStream(Func<Stream> stream) => new StreamImageSource { Stream = _ => Task.FromResult(stream()) };
+        public static ImageSource FromStream(Func<CancellationToken, Task<Stream>> stream) => new StreamImageSource { Stream = stream };
         public static implicit operator ImageSource(string file) => new FileImageSource { File = file };
     }
 

@@ -17,7 +17,7 @@ namespace GallaNix.Bll.Dto
         public string Explanation { get; set; }
         public decimal Price { get; set; }
         [DataType(DataType.Currency)]
-        [RegularExpression(@"^[1-9]+[0-9]*$", ErrorMessage = "Initial investment is numeric")]
+        [RegularExpression(@"^[0-9]+([.,][0-9]+)?$", ErrorMessage = "Payment is numeric")]
         public decimal Payment { get; set; }
         public decimal Discount { get; set; }
         public int PaymentTypeId { get; set; }
